@@ -1,0 +1,869 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Data.SqlClient;
+using FARM;
+using SpreadsheetGear;
+using SpreadsheetGear.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+using Microsoft.VisualBasic.PowerPacks;
+
+namespace FARM
+{
+    public partial class Form1 : System.Windows.Forms.Form
+    {
+        #region Copy worksheets between different workbooks
+        private void CopySaveTableToVirtualWS()
+        {
+            IWorkbookSet wbSet = null;
+            IWorkbook wb = null;
+            IWorkbook vwb = null;
+
+            IWorksheet ws = null;
+            IWorksheet vws = null;
+
+            IRange rg = null;
+            int i;
+
+            SaveTableWS.GetLock();
+            try
+            {
+                wbSet = SaveTableWS.ActiveWorkbookSet;
+                wb = SaveTableWS.ActiveWorkbook;
+                VirtualInputWS.GetLock();
+                try
+                {
+                    vwb = VirtualInputWS.ActiveWorkbook;
+
+                    for (i = 0; i < 6; i++)
+                    {
+                        vws = vwb.Worksheets[i];
+                        VirtualInputWS.ActiveSheet = vws;
+
+                        ws = wb.Worksheets[i];
+                        SaveTableWS.ActiveSheet = ws;
+                        vws.Name = ws.Name;
+                        rg = ws.Cells;
+
+                        rg.Copy(vws.Cells);
+                    }
+
+                }
+                finally
+                {
+                    VirtualInputWS.ReleaseLock();
+                }
+
+            }
+            finally
+            {
+                SaveTableWS.ReleaseLock();
+            }
+
+        }
+
+        private void CopyVirtualWSToSaveTable()
+        {
+            IWorkbookSet wbSet = null;
+            IWorkbook wb = null;
+            IWorkbook vwb = null;
+
+            IWorksheet ws = null;
+            IWorksheet vws = null;
+
+            IRange rg = null;
+            int i;
+
+            SaveTableWS.GetLock();
+            try
+            {
+                wbSet = SaveTableWS.ActiveWorkbookSet;
+                wb = SaveTableWS.ActiveWorkbook;
+                VirtualInputWS.GetLock();
+                try
+                {
+                    vwb = VirtualInputWS.ActiveWorkbook;
+
+                    for (i = 0; i < 6; i++)
+                    {
+                        vws = vwb.Worksheets[i];
+                        VirtualInputWS.ActiveSheet = vws;
+
+                        ws = wb.Worksheets[i];
+                        SaveTableWS.ActiveSheet = ws;
+                        vws.Name = ws.Name;
+                        rg = vws.Cells;
+
+                        rg.Copy(ws.Cells);
+                    }
+
+                }
+                finally
+                {
+                    VirtualInputWS.ReleaseLock();
+                }
+
+            }
+            finally
+            {
+                SaveTableWS.ReleaseLock();
+            }
+
+        }
+        
+        private void CopyVirtualToInputWS(int ASheet)
+        {
+            IWorksheet iws = null;
+            IWorksheet viws = null;
+
+            IWorkbook iwb = null;
+            IWorkbook viwb = null;
+
+            IRange srg = null;
+
+            int i = 0;
+
+            i = ASheet;
+            InputWS.GetLock();
+            VirtualInputWS.GetLock();
+            try
+            {
+                iwb = InputWS.ActiveWorkbook;
+                iws = iwb.ActiveWorksheet;
+
+                viwb = VirtualInputWS.ActiveWorkbook;
+
+                if (i == 0)
+                {
+                    viws = viwb.Worksheets[0];
+                    VirtualInputWS.ActiveSheet = viws;
+
+                    iws = iwb.Worksheets[0];
+                    InputWS.ActiveSheet = iws;
+                }
+                else
+                {
+                    viws = viwb.Worksheets[i];
+                    VirtualInputWS.ActiveSheet = viws;
+
+                    iws = iwb.Worksheets[1];
+                    InputWS.ActiveSheet = iws;
+                }
+                iws.Cells.Clear();
+
+                srg = viws.Cells;
+                iws.Name = viws.Name;
+                srg.Copy(iws.Cells);
+                iws.Cells["A:Z"].Columns.AutoFit();
+
+                iws = iwb.Worksheets[0];
+                InputWS.ActiveSheet = iws;
+            }
+            finally
+            {
+                VirtualInputWS.ReleaseLock();
+                InputWS.ReleaseLock();
+            }
+        }
+
+        #endregion
+        private void CalculateLatitude()
+        {
+            Latitude = LatDeg + (LatMin / 60.0);
+            if (LatNorth == false) {
+                Latitude = -Latitude;
+            }
+        }
+
+        private void CalculateLongitude()
+        {
+            Longitude = LongDeg + (LongMin / 60.0);
+            if (LongEast == false)
+            {
+                Longitude = -Longitude;
+            }
+        }
+
+        private void UpdateNUD(object sender, EventArgs e)
+        {
+            if (FARMAppBuilt == false)
+            {
+                return;
+            }
+            if (sender == NUDLatDeg)
+            {
+                LatDeg = (Int32)NUDLatDeg.Value;
+                CalculateLatitude();
+
+                double llimit = 70.0;
+
+                if (LatDeg >= llimit)
+                {
+                    NUDLatDeg.ForeColor = System.Drawing.Color.Red;
+                    NUDLatMin.ForeColor = System.Drawing.Color.Red;
+                }
+                else
+                {
+                    NUDLatDeg.ForeColor = System.Drawing.SystemColors.WindowText;
+                    NUDLatMin.ForeColor = System.Drawing.SystemColors.WindowText;
+                }
+
+            }
+            else if (sender == NUDLatMin)
+            {
+                LatMin = (double)NUDLatMin.Value;
+                CalculateLatitude();
+            }
+            else if (sender == NUDLongDeg)
+            {
+                LongDeg = (Int32)NUDLongDeg.Value;
+                CalculateLongitude();
+            }
+            else if (sender == NUDLongMin)
+            {
+                LongMin = (double)NUDLongMin.Value;
+                CalculateLongitude();
+            }
+            else if (sender == NUDWidth)
+            {
+                FarmWidth = (double)NUDWidth.Value;
+            }
+            else if (sender == NUDLength)
+            {
+                FarmLength = (double)NUDLength.Value;
+            }
+            else if (sender == NUDNumberOfBoxes)
+            {
+                NumberOfBoxes = (Int32)NUDNumberOfBoxes.Value;
+            }
+            else if (sender == NUDDepth)
+            {
+                FarmDepth = (double)NUDDepth.Value;
+            }
+            else if (sender == NUDCultureHeight)
+            {
+                CultureHeightAboveDatum = (double)NUDCultureHeight.Value;
+            }
+            else if (sender == NUDSpring)
+            {
+                SpringPeakVelocity = (double)NUDSpring.Value;
+            }
+            else if (sender == NUDNeap)
+            {
+                NeapPeakVelocity = (double)NUDNeap.Value;
+            }
+            else if (sender == NUDSTR)
+            {
+                SpringTidalRange = (double)NUDSTR.Value;
+            }
+            else if (sender == NUDNTR)
+            {
+                NeapTidalRange = (double)NUDNTR.Value;
+            }
+            else if (sender == NUDZ0)
+            {
+                MeanHeightAboveDatum = (double)NUDZ0.Value;
+            }
+            else if (sender == NUDWildSpeciesDensity)
+            {
+                WildSpeciesDensity = (double)NUDWildSpeciesDensity.Value;
+            }
+            else if (sender == NUDWildSpeciesFiltrationRate)
+            {
+                WildSpeciesFiltrationRate = (double)NUDWildSpeciesFiltrationRate.Value;
+            }
+            else if (sender == NUDShellfishSeedCost)
+            {
+                ShellfishSeedCost = (double)NUDShellfishSeedCost.Value;
+            }
+            else if (sender == NUDShellfishSalePrice)
+            {
+                ShellfishSalePrice = (double)NUDShellfishSalePrice.Value;
+            }
+            else if (sender == NUDShellfishRunTime)
+            {
+                ShellfishRunTime = (Int32)NUDShellfishRunTime.Value;
+            }
+            else if (sender == NUDShellfishStart)
+            {
+                ShellfishStartTime = (Int32)NUDShellfishStart.Value;
+            }
+            else if (sender == NUDShellfishSeedWeight)
+            {
+                ShellfishInitialWeight = (double)NUDShellfishSeedWeight.Value;
+            }
+            else if (sender == NUDShellfishHarvestWeight)
+            {
+                ShellfishHarvestWeight = (double)NUDShellfishHarvestWeight.Value;
+            }
+            else if (sender == NUDShellfishMortality)
+            {
+                ShellfishPercentageCycleMortality = (double)NUDShellfishMortality.Value;
+                ShellfishMortality = ShellfishPercentageCycleMortality;
+            }
+            else if (sender == NUDFinfishSeedCost)
+            {
+                FinfishSeedCost = (double)NUDFinfishSeedCost.Value;
+                FinfishSeedCostPerKg = FinfishSeedCost / FinfishInitialWeight;
+            }
+            else if (sender == NUDFinfishFeedCost)
+            {
+                FinfishFeedCost = (double)NUDFinfishFeedCost.Value;
+            }
+            else if (sender == NUDFinfishSalePrice)
+            {
+                FinfishSalePrice = (double)NUDFinfishSalePrice.Value;
+            }
+            else if (sender == NUDFinfishRunTime)
+            {
+                FinfishRunTime = (Int32)NUDFinfishRunTime.Value;
+            }
+            else if (sender == NUDFinfishStart)
+            {
+                FinfishStartTime = (Int32)NUDFinfishStart.Value;
+            }
+            else if (sender == NUDFinfishSeedWeight)
+            {
+                FinfishInitialWeight = (double)NUDFinfishSeedWeight.Value;
+                FinfishSeedCostPerKg = FinfishSeedCost / FinfishInitialWeight;
+            }
+            else if (sender == NUDFinfishHarvestWeight)
+            {
+                FinfishHarvestWeight = (double)NUDFinfishHarvestWeight.Value;
+            }
+            else if (sender == NUDFinfishMortality)
+            {
+                FinfishPercentageCycleMortality = (double)NUDFinfishMortality.Value;
+                FinfishMortality = FinfishPercentageCycleMortality;
+            }
+            else if (sender == NUDFinfishSwimmingSpeed)
+            {
+                FinfishSwimmingSpeed = (double)NUDFinfishSwimmingSpeed.Value;
+            }
+            else if (sender == NUDFinfishNonFeedingDays)
+            {
+                FinfishNonFeedingDays = (double)NUDFinfishNonFeedingDays.Value;
+            }
+            else if (sender == NUDShrimpSeedCost)
+            {
+                ShrimpSeedCost = (double)NUDShrimpSeedCost.Value;
+                ShrimpSeedCostPerKg = ShrimpSeedCost / ShrimpInitialWeight;
+            }
+            else if (sender == NUDShrimpFeedCost)
+            {
+                ShrimpFeedCost = (double)NUDShrimpFeedCost.Value;
+            }
+            else if (sender == NUDShrimpSalePrice)
+            {
+                ShrimpSalePrice = (double)NUDShrimpSalePrice.Value;
+            }
+            else if (sender == NUDShrimpRunTime)
+            {
+                ShrimpRunTime = (Int32)NUDShrimpRunTime.Value;
+            }
+            else if (sender == NUDShrimpStart)
+            {
+                ShrimpStartTime = (Int32)NUDShrimpStart.Value;
+            }
+            else if (sender == NUDShrimpSeedWeight)
+            {
+                ShrimpInitialWeight = (double)NUDShrimpSeedWeight.Value;
+                ShrimpSeedCostPerKg = ShrimpSeedCost / ShrimpInitialWeight;
+            }
+            else if (sender == NUDShrimpHarvestWeight)
+            {
+                ShrimpHarvestWeight = (double)NUDShrimpHarvestWeight.Value;
+            }
+            else if (sender == NUDShrimpMortality)
+            {
+                ShrimpPercentageCycleMortality = (double)NUDShrimpMortality.Value;
+                ShrimpMortality = ShrimpPercentageCycleMortality;
+            }
+            else if (sender == NUDSeaweedSeedCost)
+            {
+                SeaweedSeedCost = (double)NUDSeaweedSeedCost.Value;
+            }
+            else if (sender == NUDSeaweedSalePrice)
+            {
+                SeaweedSalePrice = (double)NUDSeaweedSalePrice.Value;
+            }
+            else if (sender == NUDSeaweedRunTime)
+            {
+                SeaweedRunTime = (Int32)NUDSeaweedRunTime.Value;
+            }
+            else if (sender == NUDSeaweedStart)
+            {
+                SeaweedStartTime = (Int32)NUDSeaweedStart.Value;
+            }
+            else if (sender == NUDSeaweedSeedWeight)
+            {
+                SeaweedInitialWeight = (double)NUDSeaweedSeedWeight.Value;
+            }
+            else if (sender == NUDSeaweedHarvestWeight)
+            {
+                SeaweedHarvestWeight = (double)NUDSeaweedHarvestWeight.Value;
+            }
+            else if (sender == NUDSeaweedMortality)
+            {
+                SeaweedPercentageCycleMortality = (double)NUDSeaweedMortality.Value;
+                SeaweedMortality = SeaweedPercentageCycleMortality;
+            }
+            else if (sender == NUDDepositFeederSeedCost)
+            {
+                DepositFeederSeedCost = (double)NUDDepositFeederSeedCost.Value;
+            }
+            else if (sender == NUDDepositFeederSalePrice)
+            {
+                DepositFeederSalePrice = (double)NUDDepositFeederSalePrice.Value;
+            }
+            else if (sender == NUDDepositFeederRunTime)
+            {
+                DepositFeederRunTime = (Int32)NUDDepositFeederRunTime.Value;
+            }
+            else if (sender == NUDDepositFeederStart)
+            {
+                DepositFeederStartTime = (Int32)NUDDepositFeederStart.Value;
+            }
+            else if (sender == NUDDepositFeederSeedWeight)
+            {
+                DepositFeederInitialWeight = (double)NUDDepositFeederSeedWeight.Value;
+            }
+            else if (sender == NUDDepositFeederHarvestWeight)
+            {
+                DepositFeederHarvestWeight = (double)NUDDepositFeederHarvestWeight.Value;
+            }
+            else if (sender == NUDDepositFeederMortality)
+            {
+                DepositFeederPercentageCycleMortality = (double)NUDDepositFeederMortality.Value;
+                DepositFeederMortality = DepositFeederPercentageCycleMortality;
+            }
+            else if (sender == NUDEnergyCost)
+            {
+                EnergyCost = (double)NUDEnergyCost.Value;
+            }
+            else if (sender == NUDFlowRate)
+            {
+                FlowRate = (double)NUDFlowRate.Value;
+            }
+            else if (sender == NUDStartFlow)
+            {
+                StartFlow = (Int32)NUDStartFlow.Value;
+            }
+            if ((sender == NUDWidth) || (sender == NUDLength) || (sender == NUDNumberOfBoxes))
+            {
+                UpdateCulturePractice(sender, System.EventArgs.Empty, false, true);
+            }
+        }
+
+        private void ToggleShellfishTab()
+        {
+            if (ShrimpModelState == 2)
+            {
+                ShrimpModelState = 1;
+            }
+            else if (FinfishModelState == 2)
+            {
+                FinfishModelState = 1;
+            }
+            if (ShellfishModelState == 0)
+            {
+                ShellfishModelState = 2;
+                ShellfishCode = 1;
+                PanelShellfish.Visible = true;
+                TabSwitchShellfish.ImageIndex = 2;
+                PanelFinfish.Visible = false;
+            }
+            else if (ShellfishModelState == 1)
+            {
+                ShellfishModelState = 2;
+                ShellfishCode = 1;
+            }
+            else
+            {
+                ShellfishModelState = 0;
+                ShellfishCode = 0;
+            }
+        }
+
+        private void ShowSaveOutputsDialog(object sender, EventArgs e)
+        {
+            saveOutputsDialog.Filter =
+                "Excel (*.xlsx)|*.xlsx";
+            int ACode = 0;
+            if (sender == SaveShellfishResults)
+            {
+                saveOutputsDialog.FileName = FARMSaveShellfishOutputs + ".xlsx";
+                ACode = 1;
+            }
+            else if (sender == SaveFinfishResults)
+            {
+                saveOutputsDialog.FileName = FARMSaveFinfishOutputs + ".xlsx";
+                ACode = 2;
+            }
+            else if (sender == SaveShrimpResults)
+            {
+                saveOutputsDialog.FileName = FARMSaveShrimpOutputs + ".xlsx";
+                ACode = 4;
+            }
+            else if (sender == SaveSeaweedResults)
+            {
+                saveOutputsDialog.FileName = FARMSaveSeaweedOutputs + ".xlsx";
+                ACode = 8;
+            }
+            else if (sender == SaveDepositFeederResults)
+            {
+                saveOutputsDialog.FileName = FARMSaveDepositFeederOutputs + ".xlsx";
+                ACode = 16;
+            }
+
+            if (saveOutputsDialog.ShowDialog() == DialogResult.OK)
+            {
+                SaveOutputsFile(ACode);
+            }
+        }
+
+        private void SaveOutputsFile(int ACultureCode)
+        {
+            WorkbookView wv = null;
+            switch (ACultureCode)
+            {
+                case 1: wv = ShellfishOutputWS; break;
+                case 2: wv = FinfishOutputWS; break;
+                case 4: wv = ShrimpOutputWS; break;
+                case 8: wv = SeaweedOutputWS; break;
+                case 16: wv = DepositFeederOutputWS; break;
+            }
+
+            wv.GetLock();
+            try
+            {
+                IWorkbook wb = wv.ActiveWorkbook;
+                wb.SaveAs(saveOutputsDialog.FileName, SpreadsheetGear.FileFormat.OpenXMLWorkbook);
+            }
+            finally
+            {
+                wv.ReleaseLock();
+            }
+        }
+
+        private void ShowOpenDialog(object sender, EventArgs e)
+        {
+            if (sender == OpenDrivers)
+            {
+                if (openDriverDialog.ShowDialog() == DialogResult.OK)
+                {
+                    LoadDataFile();
+                }
+            }
+            else if (sender == ConvertDrivers)
+            {
+                if (MessageBox.Show(
+                    "Do you want to update your model to the current FARM format?" +
+                    "\n\nThis will only work for model files with six worksheets or more." +
+                    "\nIf you don't know, open the file in Excel, check, and then close it" +
+                    " in Excel. If your file is older, click No, otherwise click Yes to" +
+                    "\nimport your legacy file now." +
+                    "\n\nUpdate the model as needed, then use the 'Save model' button to" +
+                    "\nsave it in the current format. If your legacy file is in xls format," +
+                    "\nyou can use the same name because the new format is 'xlsx'.",
+                    "FARM Message",MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+                {
+                    return;
+                }
+
+                if (openDriverDialog.ShowDialog() == DialogResult.OK)
+                {
+                    LoadLegacyDataFile();
+                }
+            }
+
+        }
+
+        private void ShowSaveDialog(object sender, EventArgs e)
+        {
+            string defaultfile = null;
+            if (LastFileLoaded == "")
+            {
+                defaultfile = DefaultFileName;
+            }
+            else
+            {
+                defaultfile = LastFileLoaded;
+            }
+            saveDriverDialog.Filter =
+                "Excel (*.xlsx)|*.xlsx";
+            saveDriverDialog.FileName = defaultfile + ".xlsx";
+            if (saveDriverDialog.ShowDialog() == DialogResult.OK)
+            {
+                SaveDataFile();
+            }
+        }
+
+        private void SetSpeciesTabs()
+        {
+            if (ShellfishModelState == 0)
+            {
+                PanelShellfish.Visible = false;
+                ShowShellfishInterfaceElements(false);
+                TabSwitchShellfish.Text =  ShellfishButton + " " + SpeciesOffButton;
+                TabSwitchShellfish.ImageIndex = 0;
+            }
+            if (FinfishModelState == 0)
+            {
+                PanelFinfish.Visible = false;
+                TabSwitchFinfish.Text = FinfishButton + " " + SpeciesOffButton;
+                TabSwitchFinfish.ImageIndex = 0;
+            }
+            if (ShrimpModelState == 0)
+            {
+                PanelShrimp.Visible = false;
+                TabSwitchShrimp.Text = ShrimpButton + " " + SpeciesOffButton;
+                TabSwitchShrimp.ImageIndex = 0;
+            }
+            if (SeaweedModelState == 0)
+            {
+                PanelSeaweed.Visible = false;
+                TabSwitchSeaweed.Text = SeaweedButton + " " + SpeciesOffButton;
+                TabSwitchSeaweed.ImageIndex = 0;
+            }
+            if (DepositFeederModelState == 0)
+            {
+                PanelDepositFeeder.Visible = false;
+                TabSwitchDepositFeeder.Text = DepositFeederButton + " " + SpeciesOffButton;
+                TabSwitchDepositFeeder.ImageIndex = 0;
+            }
+
+            if (ShellfishModelState == 1)
+            {
+                PanelShellfish.Visible = false;
+                ShowShellfishInterfaceElements(false);
+                TabSwitchShellfish.Text = ShellfishButton + " " + SpeciesOnButton;
+                TabSwitchShellfish.ImageIndex = 1;
+            }
+            if (FinfishModelState == 1)
+            {
+                PanelFinfish.Visible = false;
+                TabSwitchFinfish.Text = FinfishButton + " " + SpeciesOnButton;
+                TabSwitchFinfish.ImageIndex = 1;
+            }
+            if (ShrimpModelState == 1)
+            {
+                PanelShrimp.Visible = false;
+                TabSwitchShrimp.Text = ShrimpButton + " " + SpeciesOnButton;
+                TabSwitchShrimp.ImageIndex = 1;
+            }
+            if (SeaweedModelState == 1)
+            {
+                PanelSeaweed.Visible = false;
+                TabSwitchSeaweed.Text = SeaweedButton + " " + SpeciesOnButton;
+                TabSwitchSeaweed.ImageIndex = 1;
+            }
+            if (DepositFeederModelState == 1)
+            {
+                PanelDepositFeeder.Visible = false;
+                TabSwitchDepositFeeder.Text = DepositFeederButton + " " + SpeciesOnButton;
+                TabSwitchDepositFeeder.ImageIndex = 1;
+            }
+
+            if (ShellfishModelState == 2)
+            {
+                PanelShellfish.Visible = true;
+                ShowShellfishInterfaceElements(true);
+                ShowActiveTabs(1);
+                TabSwitchShellfish.Text = ShellfishButton + " " + SpeciesLiveButton;
+                TabSwitchShellfish.ImageIndex = 2;
+                CopyVirtualToInputWS(2);
+            }
+            if (FinfishModelState == 2)
+            {
+                PanelFinfish.Visible = true;
+                ShowActiveTabs(2);
+                TabSwitchFinfish.Text = FinfishButton + " " + SpeciesLiveButton;
+                TabSwitchFinfish.ImageIndex = 2;
+                CopyVirtualToInputWS(3);
+            }
+            if (ShrimpModelState == 2)
+            {
+                PanelShrimp.Visible = true;
+                ShowActiveTabs(4);
+                TabSwitchShrimp.Text = ShrimpButton + " " + SpeciesLiveButton;
+                TabSwitchShrimp.ImageIndex = 2;
+                CopyVirtualToInputWS(1);
+            }
+            if (SeaweedModelState == 2)
+            {
+                PanelSeaweed.Visible = true;
+                ShowActiveTabs(8);
+                TabSwitchSeaweed.Text = SeaweedButton + " " + SpeciesLiveButton;
+                TabSwitchSeaweed.ImageIndex = 2;
+                CopyVirtualToInputWS(4);
+            }
+            if (DepositFeederModelState == 2)
+            {
+                PanelDepositFeeder.Visible = true;
+                ShowActiveTabs(16);
+                TabSwitchDepositFeeder.Text = DepositFeederButton + " " + SpeciesLiveButton;
+                TabSwitchDepositFeeder.ImageIndex = 2;
+                CopyVirtualToInputWS(5);
+            }
+        }
+        
+        private void ShowShellfish(int AShow)
+        {
+            switch (AShow)
+            {
+                case 2:
+                {
+                    PanelShellfish.Visible = true;
+                    ShowShellfishInterfaceElements(true);
+                    ShowActiveTabs(1);
+                    TabSwitchShellfish.Text = ShellfishButton + " " + SpeciesLiveButton;
+                    TabSwitchShellfish.ImageIndex = 2;
+                    break;
+                }
+                case 1:
+                {
+                    PanelShellfish.Visible = false;
+                    ShowShellfishInterfaceElements(false);
+                    TabSwitchShellfish.Text = ShellfishButton + " " + SpeciesOnButton;
+                    TabSwitchShellfish.ImageIndex = 1;
+                    break;
+                }
+            }
+            if (AShow == 0)
+            {
+                PanelShellfish.Visible = false;
+                ShowShellfishInterfaceElements(false);
+                TabSwitchShellfish.Text = ShellfishButton + " " + SpeciesOffButton;
+                TabSwitchShellfish.ImageIndex = 0;
+            }
+        }
+
+        private void ShowFinfish(int AShow)
+        {
+            switch (AShow)
+            {
+                case 2:
+                {
+                    PanelFinfish.Visible = true;
+                    ShowShellfishInterfaceElements(false);
+                    ShowActiveTabs(2);
+                    TabSwitchFinfish.Text = FinfishButton + " " + SpeciesLiveButton;
+                    TabSwitchFinfish.ImageIndex = 2;
+
+                    if (CultureStructure == 0)
+                    {
+                        RBLonglines.Checked = true;
+                        DefineCultureStructure(0, System.EventArgs.Empty); 
+                    }
+
+                    break;
+                }
+                case 1:
+                {
+                    PanelFinfish.Visible = false;
+                    TabSwitchFinfish.Text = FinfishButton + " " + SpeciesOnButton;
+                    TabSwitchFinfish.ImageIndex = 1;
+                    break;
+                }
+            }
+            if (AShow == 0)
+            {
+                PanelFinfish.Visible = false;
+                TabSwitchFinfish.Text = FinfishButton + " " + SpeciesOffButton;
+                TabSwitchFinfish.ImageIndex = 0;
+            }
+        }
+
+        private void ShowShrimp(int AShow)
+        {
+            switch (AShow)
+            {
+                case 2:
+                {
+                    PanelShrimp.Visible = true;
+                    ShowShellfishInterfaceElements(false);
+                    ShowActiveTabs(4);
+                    TabSwitchShrimp.Text = ShrimpButton + " " + SpeciesLiveButton;
+                    TabSwitchShrimp.ImageIndex = 2;
+                    break;
+                }
+                case 1:
+                {
+                    PanelShrimp.Visible = false;
+                    TabSwitchShrimp.Text = ShrimpButton + " " + SpeciesOnButton;
+                    TabSwitchShrimp.ImageIndex = 1;
+                    break;
+                }
+            }
+            if (AShow == 0)
+            {
+                PanelShrimp.Visible = false;
+                TabSwitchShrimp.Text = ShrimpButton + " " + SpeciesOffButton;
+                TabSwitchShrimp.ImageIndex = 0;
+            }
+        }
+
+        private void ShowSeaweeds(int AShow)
+        {
+            switch (AShow)
+            {
+                case 2:
+                {
+                    PanelSeaweed.Visible = true;
+                    ShowShellfishInterfaceElements(true);
+                    ShowActiveTabs(8);
+                    TabSwitchSeaweed.Text = SeaweedButton + " " + SpeciesLiveButton;
+                    TabSwitchSeaweed.ImageIndex = 2;
+                    break;
+                }
+                case 1:
+                {
+                    PanelSeaweed.Visible = false;
+                    ShowShellfishInterfaceElements(false);
+                    TabSwitchSeaweed.Text = SeaweedButton + " " + SpeciesOnButton;
+                    TabSwitchSeaweed.ImageIndex = 1;
+                    break;
+                }
+            }
+            if (AShow == 0)
+            {
+                PanelSeaweed.Visible = false;
+                ShowShellfishInterfaceElements(false);
+                TabSwitchSeaweed.Text = SeaweedButton + " " + SpeciesOffButton;
+                TabSwitchSeaweed.ImageIndex = 0;
+            }
+        }
+
+        private void ShowDepositFeeders(int AShow)
+        {
+            switch (AShow)
+            {
+                case 2:
+                {
+                    PanelDepositFeeder.Visible = true;
+                    ShowShellfishInterfaceElements(false);
+                    ShowActiveTabs(16);
+                    TabSwitchDepositFeeder.Text = DepositFeederButton + " " + SpeciesLiveButton;
+                    TabSwitchDepositFeeder.ImageIndex = 2;
+                    break;
+                }
+                case 1:
+                {
+                    PanelDepositFeeder.Visible = false;
+                    ShowShellfishInterfaceElements(false);
+                    TabSwitchDepositFeeder.Text = DepositFeederButton + " " + SpeciesOnButton;
+                    TabSwitchDepositFeeder.ImageIndex = 1;
+                    break;
+                }
+            }
+            if (AShow == 0)
+            {
+                PanelDepositFeeder.Visible = false;
+                ShowShellfishInterfaceElements(false);
+                TabSwitchDepositFeeder.Text = DepositFeederButton + " " + SpeciesOffButton;
+                TabSwitchDepositFeeder.ImageIndex = 0;
+            }
+        }
+    }
+}
