@@ -6,7 +6,6 @@ using FARM;
 using SpreadsheetGear;
 using SpreadsheetGear.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
-using Microsoft.VisualBasic.PowerPacks;
 
 namespace FARM
 {

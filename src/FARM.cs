@@ -317,7 +317,7 @@ namespace FARM {
                 this.CLIFARMShellfishModelArray[N].CBSpeciesName = "";
                 this.CLIFARMShellfishModelArray[N].CBSpeciesSheetName = "";
                 this.CLIFARMShellfishModelArray[N].CBHintName = "";
-                this.CLIFARMShellfishModelArray[N].CBModelCode = -9999D;
+                this.CLIFARMShellfishModelArray[N].CBModelCode = -9999;
                 this.CLIFARMShellfishModelArray[N].CBHarvestWeight = -1E+06;
                 switch (N) {
                     case 0:
@@ -462,7 +462,7 @@ namespace FARM {
                 this.CLIFARMFinfishModelArray[N].CBSpeciesName = "";
                 this.CLIFARMFinfishModelArray[N].CBSpeciesSheetName = "";
                 this.CLIFARMFinfishModelArray[N].CBHintName = "";
-                this.CLIFARMFinfishModelArray[N].CBModelCode = -9999D;
+                this.CLIFARMFinfishModelArray[N].CBModelCode = -9999;
                 this.CLIFARMFinfishModelArray[N].CBHarvestWeight = -1E+06;
                 switch (N) {
                     case 0:

@@ -6,7 +6,6 @@ using System.Data.OleDb;
 using System.Data.SqlClient; 
 using System.Resources; 
 using Microsoft.Win32; 
-using Microsoft.VisualBasic.PowerPacks; 
 using System.Windows.Forms.DataVisualization.Charting; 
 namespace FARM 
 {

@@ -48,41 +48,6 @@ namespace FARM
         unsafe private double* FinfishAccumulatedAmmoniaArray;
         unsafe private double* FinfishAccumulatedOxygenArray;
 
-        public struct CLIFARMShrimpModels
-        {
-            public string Name;
-            public int StartRow;
-            public int EndRow;
-        }
-
-        public struct CLIFARMShellfishModels
-        {
-            public string Name;
-            public int StartRow;
-            public int EndRow;
-        }
-
-        public struct CLIFARMFinfishModels
-        {
-            public string Name;
-            public int StartRow;
-            public int EndRow;
-        }
-
-        public struct CLIFARMSeaweedModels
-        {
-            public string Name;
-            public int StartRow;
-            public int EndRow;
-        }
-
-        public struct CLIFARMDepositFeederModels
-        {
-            public string Name;
-            public int StartRow;
-            public int EndRow;
-        }
-
         private CLIFARMShrimpModels[] CLIFARMShrimpModelArray;
         private CLIFARMShellfishModels[] CLIFARMShellfishModelArray;
         private CLIFARMFinfishModels[] CLIFARMFinfishModelArray;
@@ -1075,12 +1040,8 @@ namespace FARM
         private System.Windows.Forms.SaveFileDialog saveDriverDialog;
         private System.Windows.Forms.SaveFileDialog saveOutputsDialog;
 
-        public unsafe Form1()
+        private unsafe void InitializeFields()
         {
-            //
-            // Required for Windows Form Designer support
-            //
-            InitializeComponent();
             FormName = "Form1";
 
             CLIFARMShrimpModelArray = new CLIFARMShrimpModels[2];
@@ -1115,11 +1076,11 @@ namespace FARM
             ActiveFinfishSpeciesRecord = 0;
             ActiveSeaweedSpeciesRecord = 0;
             ActiveDepositFeederSpeciesRecord = 0;
-            ShrimpModelState = 2;
-            ShellfishModelState = 2;
-            FinfishModelState = 2;
-            SeaweedModelState = 2;
-            DepositFeederModelState = 2;
+            ShrimpModelState = 0;
+            ShellfishModelState = 0;
+            FinfishModelState = 0;
+            SeaweedModelState = 0;
+            DepositFeederModelState = 0;
 
             ShrimpRunTime = -1;
             ShrimpStartTime = -1;

@@ -21,6 +21,7 @@
                 	Thread.CurrentThread.CurrentUICulture = newCulture;
 
                     InitializeComponent();
+                    InitializeFields();
                     System.Reflection.Assembly thisExe;
                     thisExe = System.Reflection.Assembly.GetExecutingAssembly();
 

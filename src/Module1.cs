@@ -1,12 +1,17 @@
 using System;
+using System.Reflection;
 using System.Windows.Forms;
 using FARM;
 #pragma warning disable 1591
 
+public struct HWND__
+{
+}
+
 static class Module1
 {
 	[STAThread]
-	internal static int main(string[] args)
+	internal static int Main(string[] args)
 	{
 		int exitCode = 0;
 		Application.EnableVisualStyles();
@@ -14,5 +19,23 @@ static class Module1
 		Application.Run((Form)new Form1());
 		exitCode = 0;
 		return exitCode;
+	}
+
+	// user32's GetAsyncKeyState, for the keys FARM asks about (Ctrl 17, Alt 18): bit 0x8000 while the key is down
+	internal static short GetAsyncKeyState(int vKey)
+	{
+		Keys modifier = (vKey == 17) ? Keys.Control : (vKey == 18) ? Keys.Alt : Keys.None;
+		return (modifier != Keys.None && (Control.ModifierKeys & modifier) == modifier) ? unchecked((short)0x8000) : (short)0;
+	}
+
+	// user32's SendMessage: the message goes to the control's own window procedure
+	internal static unsafe int SendMessage(HWND__* hWnd, uint Msg, uint wParam, int lParam)
+	{
+		IntPtr handle = new IntPtr(hWnd);
+		Control control = Control.FromHandle(handle);
+		if (control == null) return 0;
+		object[] args = { Message.Create(handle, (int)Msg, new IntPtr(wParam), new IntPtr(lParam)) };
+		typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, args);
+		return ((Message)args[0]).Result.ToInt32();
 	}
 }

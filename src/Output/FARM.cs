@@ -5,7 +5,6 @@ using System.Windows.Forms.DataVisualization.Charting;
 using System.Security.Cryptography;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using Microsoft.VisualBasic.PowerPacks;
 using System.Linq;
 using SpreadsheetGear;
 

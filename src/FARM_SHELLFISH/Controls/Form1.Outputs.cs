@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.Drawing.Drawing2D;
-using SpreadsheetGear.Charts;
 
 using Microsoft.VisualBasic;
 

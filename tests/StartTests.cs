@@ -1,0 +1,90 @@
+using System;
+using System.Windows.Forms;
+using SpreadsheetGear;
+using SpreadsheetGear.Windows.Forms;
+using Xunit;
+
+namespace FARM.Tests
+{
+    public class StartTests
+    {
+        [Fact]
+        public void StartShowsSplashScreenSwitchesAndDefaultDrivers()
+        {
+            Ui.Run(form =>
+            {
+                Assert.True(Ui.Get<Panel>(form, "PanelSplashScreen").Visible);
+                Assert.True(Ui.Get<Button>(form, "TabSwitchShellfish").Visible);
+                Assert.True(Ui.Get<Button>(form, "TabSwitchFinfish").Visible);
+                Assert.True(Ui.Get<Button>(form, "TabSwitchSeaweed").Visible);
+                Assert.False(Ui.Get<Button>(form, "TabSwitchShrimp").Visible);
+                Assert.False(Ui.Get<Button>(form, "TabSwitchDepositFeeder").Visible);
+                Assert.False(Ui.Get<Button>(form, "RunFARMModel").Enabled);
+
+                IWorksheet drivers = Ui.Get<WorkbookView>(form, "InputWS").ActiveWorkbook.Worksheets[0];
+                int first = Ui.Get<int>(form, "FirstDataRow");
+                Assert.Equal("Day", drivers.Cells[first - 2, 0].Text);
+                Assert.Equal(15.0, drivers.Cells[first, 0].Value);
+                Assert.Equal(349.0, drivers.Cells[first + 11, 0].Value);
+                Assert.Equal("", drivers.Cells[first + 12, 0].Text);
+                for (int column = 1; column <= 9; column++)
+                {
+                    Assert.IsType<double>(drivers.Cells[first + 6, column].Value);
+                }
+            });
+        }
+
+        [Fact]
+        public void SwitchesTurnModulesLiveOnAndOff()
+        {
+            Ui.Run(form =>
+            {
+                Button shellfish = Ui.Get<Button>(form, "TabSwitchShellfish");
+                Button finfish = Ui.Get<Button>(form, "TabSwitchFinfish");
+                TabControl tabs = Ui.Get<TabControl>(form, "TCFARM");
+
+                Ui.Call(form, "ToggleShellfish", shellfish, EventArgs.Empty);
+                Assert.True(Ui.Get<Panel>(form, "PanelShellfish").Visible);
+                Assert.True(tabs.TabPages.Contains(Ui.Get<TabPage>(form, "TabShellfishOutputs")));
+                Assert.True(tabs.TabPages.Contains(Ui.Get<TabPage>(form, "TabShellfishMassBalance")));
+                Assert.True(Ui.Get<Button>(form, "RunFARMModel").Enabled);
+                Assert.False(Ui.Get<Panel>(form, "PanelSplashScreen").Visible);
+                Assert.Equal("Shellfish live", shellfish.Text);
+
+                Ui.Call(form, "ToggleFinfish", finfish, EventArgs.Empty);
+                Assert.Equal("Finfish live", finfish.Text);
+                Assert.Equal("Shellfish on", shellfish.Text);
+                Assert.Equal(1, Ui.Get<int>(form, "ShellfishModelState"));
+
+                Ui.Call(form, "ToggleShellfish", shellfish, EventArgs.Empty);
+                Assert.Equal("Shellfish live", shellfish.Text);
+                Assert.Equal(2, Ui.Get<int>(form, "ShellfishModelState"));
+
+                Ui.Call(form, "ToggleShellfish", shellfish, EventArgs.Empty);
+                Assert.Equal("Shellfish off", shellfish.Text);
+                Assert.Equal(0, Ui.Get<int>(form, "ShellfishModelState"));
+            });
+        }
+
+        [Fact]
+        public void FarmLayoutRewritesEachDensitySheet()
+        {
+            Ui.Run(form =>
+            {
+                Ui.Get<NumericUpDown>(form, "NUDNumberOfBoxes").Value = 3;
+                Ui.Get<NumericUpDown>(form, "NUDWidth").Value = 60;
+                IWorkbook densities = Ui.Get<WorkbookView>(form, "VirtualInputWS").ActiveWorkbook;
+                for (int sheet = 1; sheet < 6; sheet++)
+                {
+                    IWorksheet ws = densities.Worksheets[sheet];
+                    for (int box = 1; box <= 3; box++)
+                    {
+                        Assert.EndsWith(" " + box, ws.Cells[box + 1, 0].Text);
+                        Assert.Equal(60.0 * 50.0 / 3, (double)ws.Cells[box + 1, 2].Value, 6);
+                    }
+                    Assert.Equal("", ws.Cells[5, 0].Text);
+                }
+            });
+        }
+    }
+}
