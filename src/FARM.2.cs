@@ -549,6 +549,7 @@ namespace FARM
         {
             if (sender == OpenDrivers)
             {
+                openDriverDialog.Filter = "Excel (*.xlsx)|*.xlsx";
                 if (openDriverDialog.ShowDialog() == DialogResult.OK)
                 {
                     LoadDataFile();
@@ -570,6 +571,7 @@ namespace FARM
                     return;
                 }
 
+                openDriverDialog.Filter = "Excel (*.xlsx;*.xls)|*.xlsx;*.xls";
                 if (openDriverDialog.ShowDialog() == DialogResult.OK)
                 {
                     LoadLegacyDataFile();

@@ -512,7 +512,6 @@ namespace FARM
 			this.RunModelImageList.ColorDepth = ColorDepth.Depth32Bit;
 			this.RunModelImageList.Images.Add("run", blankImage(Color.LimeGreen));
 			this.RunModelImageList.Images.Add("stop", blankImage(Color.Red));
-			this.openDriverDialog.Filter = "Excel (*.xlsx;*.xls)|*.xlsx;*.xls|All files (*.*)|*.*";
 			this.BounceTimer.Tick += new EventHandler(this.BounceSplashScreen);
 			this.ScrollTimer.Tick += new EventHandler(this.ProcessScroll);
 			this.TabSwitchShellfish.Location = new Point(12, 12);

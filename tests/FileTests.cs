@@ -1,0 +1,150 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using NPOI.HSSF.UserModel;
+using SpreadsheetGear;
+using SpreadsheetGear.Windows.Forms;
+using Xunit;
+
+namespace FARM.Tests
+{
+    public class FileTests
+    {
+        private static string TempFile(string extension)
+        {
+            return Path.Combine(Path.GetTempPath(), "farm-test-" + Guid.NewGuid().ToString("N") + extension);
+        }
+
+        private static IWorksheet Sheet(Form1 form, string view, int index)
+        {
+            return Ui.Get<WorkbookView>(form, view).ActiveWorkbook.Worksheets[index];
+        }
+
+        // Types a value into the grid's sheet as the user does: the grid raises MouseUp after the edit
+        private static void Edit(Form1 form, int sheet, int row, int column, double value)
+        {
+            WorkbookView input = Ui.Get<WorkbookView>(form, "InputWS");
+            input.ActiveSheet = input.ActiveWorkbook.Worksheets[sheet];
+            input.ActiveWorksheet.Cells[row, column].Value = value;
+            Ui.Call(form, "InputWSMouseUp", input, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+        }
+
+        [Fact]
+        public void SavedModelOpensWithEditedDriverAndDensity()
+        {
+            string file = TempFile(".xlsx");
+            Ui.Run(form =>
+            {
+                int first = Ui.Get<int>(form, "FirstDataRow");
+                Ui.Call(form, "ToggleShellfish", form, EventArgs.Empty);
+                Edit(form, 1, 3, 1, 42);
+                Edit(form, 0, first + 2, 1, 11.5);
+                Ui.Get<SaveFileDialog>(form, "saveDriverDialog").FileName = file;
+                Ui.Call(form, "SaveDataFile");
+                Assert.Equal(Path.ChangeExtension(file, null), Ui.Get<string>(form, "LastFileLoaded"));
+
+                Edit(form, 1, 3, 1, 7);
+                Edit(form, 0, first + 2, 1, 3);
+                Ui.Get<OpenFileDialog>(form, "openDriverDialog").FileName = file;
+                Ui.Call(form, "LoadDataFile");
+
+                Assert.Equal(11.5, Sheet(form, "InputWS", 0).Cells[first + 2, 1].Value);
+                Assert.Equal(42.0, Sheet(form, "InputWS", 1).Cells[3, 1].Value);
+                Assert.Equal(42.0, Sheet(form, "VirtualInputWS", 2).Cells[3, 1].Value);
+            });
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void LoadedModelKeepsItsBoxesAndAreas()
+        {
+            string file = TempFile(".xlsx");
+            Ui.Run(form =>
+            {
+                Ui.Call(form, "ToggleShellfish", form, EventArgs.Empty);
+                Ui.Get<NumericUpDown>(form, "NUDNumberOfBoxes").Value = 3;
+                Edit(form, 1, 4, 2, 123);
+                Ui.Get<SaveFileDialog>(form, "saveDriverDialog").FileName = file;
+                Ui.Call(form, "SaveDataFile");
+
+                Ui.Get<NumericUpDown>(form, "NUDNumberOfBoxes").Value = 6;
+                Ui.Get<OpenFileDialog>(form, "openDriverDialog").FileName = file;
+                Ui.Call(form, "LoadDataFile");
+
+                Assert.Equal(3, Ui.Get<int>(form, "NumberOfBoxes"));
+                Assert.Equal(123.0, Sheet(form, "VirtualInputWS", 2).Cells[4, 2].Value);
+                Assert.Equal("", Sheet(form, "VirtualInputWS", 2).Cells[5, 0].Text);
+            });
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void LegacyXlsConvertsToCurrentSheetNames()
+        {
+            string file = TempFile(".xls");
+            HSSFWorkbook legacy = new HSSFWorkbook();
+            for (int i = 0; i < 7; i++)
+            {
+                legacy.CreateSheet("Old sheet " + i).CreateRow(3).CreateCell(1).SetCellValue(100 + i);
+            }
+            using (FileStream stream = File.Create(file))
+            {
+                legacy.Write(stream);
+            }
+            Ui.Run(form =>
+            {
+                Ui.Get<OpenFileDialog>(form, "openDriverDialog").FileName = file;
+                Ui.Call(form, "LoadLegacyDataFile");
+                for (int i = 0; i < 6; i++)
+                {
+                    Assert.Equal(Ui.Get<string>(form, "SGInputSheet" + (i + 1) + "Caption"), Sheet(form, "VirtualInputWS", i).Name);
+                    Assert.Equal(100.0 + i, Sheet(form, "VirtualInputWS", i).Cells[3, 1].Value);
+                }
+                Assert.Equal(100.0, Sheet(form, "InputWS", 0).Cells[3, 1].Value);
+            });
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void FileWithTooFewSheetsIsRefusedAndNothingChanges()
+        {
+            string file = TempFile(".xlsx");
+            Ui.Run(form =>
+            {
+                int first = Ui.Get<int>(form, "FirstDataRow");
+                WorkbookView scratch = new WorkbookView();
+                scratch.ActiveWorkbook.Worksheets[0].Cells[first, 1].Value = 99.0;
+                scratch.ActiveWorkbook.Worksheets.Add();
+                scratch.ActiveWorkbook.SaveAs(file, FileFormat.OpenXMLWorkbook);
+
+                Ui.Get<OpenFileDialog>(form, "openDriverDialog").FileName = file;
+                Func<string> said = Ui.CloseNextMessageBox();
+                Ui.Call(form, "LoadDataFile");
+                Assert.Equal(Ui.Get<string>(form, "FARMLoadError1"), said());
+                Assert.Equal(8.0, Sheet(form, "VirtualInputWS", 0).Cells[first, 1].Value);
+                Assert.Equal("", Ui.Get<string>(form, "LastFileLoaded"));
+            });
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void SavedResultsHoldTheOutputSheets()
+        {
+            string file = TempFile(".xlsx");
+            Ui.Run(form =>
+            {
+                IWorksheet box = Sheet(form, "ShellfishOutputWS", 1);
+                box.Cells["A3"].Value = 60.0;
+                box.Cells["B3"].Value = 5.25;
+                Ui.Get<SaveFileDialog>(form, "saveOutputsDialog").FileName = file;
+                Ui.Call(form, "SaveOutputsFile", 1);
+
+                IWorkbook saved = Ui.Get<WorkbookView>(form, "ShellfishOutputWS").ActiveWorkbookSet.Workbooks.Open(file);
+                Assert.Equal(box.Name, saved.Worksheets[1].Name);
+                Assert.Equal(5.25, saved.Worksheets[1].Cells["B3"].Value);
+                Assert.Equal(60.0, saved.Worksheets[1].Cells["A3"].Value);
+            });
+            File.Delete(file);
+        }
+    }
+}
