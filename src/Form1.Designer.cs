@@ -737,7 +737,7 @@ namespace FARM
 			this.LBLNumberOfBoxes.Text = "Number of boxes";
 			this.NUDNumberOfBoxes.Location = new Point(190, 112);
 			this.NUDNumberOfBoxes.Size = new Size(80, 20);
-			this.NUDNumberOfBoxes.Maximum = 1000M;
+			this.NUDNumberOfBoxes.Maximum = 100M;
 			this.NUDNumberOfBoxes.Minimum = 1M;
 			this.NUDNumberOfBoxes.Value = 5M;
 			this.NUDNumberOfBoxes.ValueChanged += new EventHandler(this.UpdateNUD);
