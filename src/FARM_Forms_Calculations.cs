@@ -143,6 +143,12 @@ namespace FARM
     #region Seaweed outputs
         private void ClearSeaweedOutputs()
         {
+            ChlInSeaweed.Visible = false;
+            ChlOutSeaweed.Visible = false;
+            DOInSeaweed.Visible = false;
+            DOOutSeaweed.Visible = false;
+            ASSETSInSeaweed.Visible = false;
+            ASSETSOutSeaweed.Visible = false;
         }
     #endregion
     
