@@ -133,16 +133,23 @@ namespace FARM.Tests
             string file = TempFile(".xlsx");
             Ui.Run(form =>
             {
-                IWorksheet box = Sheet(form, "ShellfishOutputWS", 1);
-                box.Cells["A3"].Value = 60.0;
-                box.Cells["B3"].Value = 5.25;
+                Ui.Call(form, "ToggleShellfish", form, EventArgs.Empty);
+                Ui.Get<NumericUpDown>(form, "NUDShellfishRunTime").Value = 20;
+                Ui.Call(form, "RunModel", null, EventArgs.Empty);
                 Ui.Get<SaveFileDialog>(form, "saveOutputsDialog").FileName = file;
                 Ui.Call(form, "SaveOutputsFile", 1);
 
                 IWorkbook saved = Ui.Get<WorkbookView>(form, "ShellfishOutputWS").ActiveWorkbookSet.Workbooks.Open(file);
-                Assert.Equal(box.Name, saved.Worksheets[1].Name);
-                Assert.Equal(5.25, saved.Worksheets[1].Cells["B3"].Value);
-                Assert.Equal(60.0, saved.Worksheets[1].Cells["A3"].Value);
+                for (int box = 1; box <= 5; box++)
+                {
+                    IWorksheet shown = Sheet(form, "ShellfishOutputWS", box);
+                    Assert.Equal(shown.Name, saved.Worksheets[box].Name);
+                    Assert.NotEqual("", saved.Worksheets[box].Cells[21, 1].Text);
+                    for (int column = 0; column < 9; column++)
+                    {
+                        Assert.Equal(shown.Cells[21, column].Text, saved.Worksheets[box].Cells[21, column].Text);
+                    }
+                }
             });
             File.Delete(file);
         }
