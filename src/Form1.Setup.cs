@@ -43,7 +43,6 @@ namespace FARM
             FARMAppBuilt = false;
             FarmWidth = (double)NUDWidth.Value;
             FarmLength = (double)NUDLength.Value;
-            FarmDepth = (double)NUDDepth.Value;
             NumberOfBoxes = (int)NUDNumberOfBoxes.Value;
             UseSemiDiurnalTide = CBTide.Checked;
             TwoWayTide = CBTwoWayTide.Checked;
