@@ -454,6 +454,31 @@ namespace FARM
             }
         }
 
+        private void UpdatePOMFraction(object sender, EventArgs e)      // biodeposition sliders: settleable share = slider %, the rest stays suspended
+        {
+            if (sender == TBShellfishPOM)
+            {
+                POMShellfishSettleableFraction = TBShellfishPOM.Value / 100.0;
+                POMShellfishSuspendedFraction = 1 - POMShellfishSettleableFraction;
+                LBLShellfishSuspendedFraction.Text = (100 - TBShellfishPOM.Value) + " %";
+                LBLShellfishSettleableFraction.Text = TBShellfishPOM.Value + " %";
+            }
+            else if (sender == TBFinfishPOM)
+            {
+                POMFinfishSettleableFraction = TBFinfishPOM.Value / 100.0;
+                POMFinfishSuspendedFraction = 1 - POMFinfishSettleableFraction;
+                LBLFinfishSuspendedFraction.Text = (100 - TBFinfishPOM.Value) + " %";
+                LBLFinfishSettleableFraction.Text = TBFinfishPOM.Value + " %";
+            }
+            else if (sender == TBShrimpPOM)
+            {
+                POMShrimpSettleableFraction = TBShrimpPOM.Value / 100.0;
+                POMShrimpSuspendedFraction = 1 - POMShrimpSettleableFraction;
+                LBLShrimpSuspendedFraction.Text = (100 - TBShrimpPOM.Value) + " %";
+                LBLShrimpSettleableFraction.Text = TBShrimpPOM.Value + " %";
+            }
+        }
+
         private void ToggleShellfishTab()
         {
             if (ShrimpModelState == 2)

@@ -106,10 +106,8 @@ namespace FARM
 
         private unsafe void InitialiseFARM()
         {
-            POMShellfishSettleableFraction = TBShellfishPOM.Value / 100.0;
-            POMShellfishSuspendedFraction = 1 - POMShellfishSettleableFraction;
-            POMFinfishSettleableFraction = TBFinfishPOM.Value / 100.0;
-            POMFinfishSuspendedFraction = 1 - POMFinfishSettleableFraction;
+            UpdatePOMFraction(TBShellfishPOM, EventArgs.Empty);
+            UpdatePOMFraction(TBFinfishPOM, EventArgs.Empty);
 
             DeltaT = 1;     // h
             FarmSurfaceArea = FarmWidth * FarmLength;
