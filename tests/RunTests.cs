@@ -372,10 +372,13 @@ namespace FARM.Tests
                 Ui.Get<TrackBar>(form, "TBFinfishPOM").Value = 90;
                 Run(form);
                 double mostlySettling = ColumnSum(Sheet(form, "FinfishOutputWS", 2), 11, 200);
-                Ui.Get<TrackBar>(form, "TBFinfishPOM").Value = 10;
+                Ui.Get<TrackBar>(form, "TBFinfishPOM").Value = 30;
+                Assert.Equal("70 %", Ui.Get<Label>(form, "LBLFinfishSuspendedFraction").Text);
+                Assert.Equal("30 %", Ui.Get<Label>(form, "LBLFinfishSettleableFraction").Text);
                 Run(form);
                 Assert.True(ColumnSum(Sheet(form, "FinfishOutputWS", 2), 11, 200) > mostlySettling);
-                Assert.Equal(0.9, Ui.Get<double>(form, "POMFinfishSuspendedFraction"), 9);
+                IWorksheet biodeposition = Sheet(form, "FinfishSummaryWS", 2);
+                Assert.Equal(0.3, Cell(biodeposition, 1, 2) / Cell(biodeposition, 1, 1), 9);
             });
         }
 
