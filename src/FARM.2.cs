@@ -457,26 +457,19 @@ namespace FARM
         private void UpdatePOMFraction(object sender, EventArgs e)      // biodeposition sliders: settleable share = slider %, the rest stays suspended
         {
             if (sender == TBShellfishPOM)
-            {
-                POMShellfishSettleableFraction = TBShellfishPOM.Value / 100.0;
-                POMShellfishSuspendedFraction = 1 - POMShellfishSettleableFraction;
-                LBLShellfishSuspendedFraction.Text = (100 - TBShellfishPOM.Value) + " %";
-                LBLShellfishSettleableFraction.Text = TBShellfishPOM.Value + " %";
-            }
+                SetPOMFraction(TBShellfishPOM, out POMShellfishSettleableFraction, out POMShellfishSuspendedFraction, LBLShellfishSettleableFraction, LBLShellfishSuspendedFraction);
             else if (sender == TBFinfishPOM)
-            {
-                POMFinfishSettleableFraction = TBFinfishPOM.Value / 100.0;
-                POMFinfishSuspendedFraction = 1 - POMFinfishSettleableFraction;
-                LBLFinfishSuspendedFraction.Text = (100 - TBFinfishPOM.Value) + " %";
-                LBLFinfishSettleableFraction.Text = TBFinfishPOM.Value + " %";
-            }
+                SetPOMFraction(TBFinfishPOM, out POMFinfishSettleableFraction, out POMFinfishSuspendedFraction, LBLFinfishSettleableFraction, LBLFinfishSuspendedFraction);
             else if (sender == TBShrimpPOM)
-            {
-                POMShrimpSettleableFraction = TBShrimpPOM.Value / 100.0;
-                POMShrimpSuspendedFraction = 1 - POMShrimpSettleableFraction;
-                LBLShrimpSuspendedFraction.Text = (100 - TBShrimpPOM.Value) + " %";
-                LBLShrimpSettleableFraction.Text = TBShrimpPOM.Value + " %";
-            }
+                SetPOMFraction(TBShrimpPOM, out POMShrimpSettleableFraction, out POMShrimpSuspendedFraction, LBLShrimpSettleableFraction, LBLShrimpSuspendedFraction);
+        }
+
+        private static void SetPOMFraction(TrackBar slider, out double settleable, out double suspended, Label settleableLabel, Label suspendedLabel)
+        {
+            settleable = slider.Value / 100.0;
+            suspended = 1 - settleable;
+            settleableLabel.Text = slider.Value + " %";
+            suspendedLabel.Text = (100 - slider.Value) + " %";
         }
 
         private void ToggleShellfishTab()
