@@ -56,6 +56,23 @@ namespace FARM.Tests
         }
 
         [Fact]
+        public void SavingWhileTheGridShowsADensitySheetOfNoLiveModuleKeepsTheDrivers()
+        {
+            string file = TempFile(".xlsx");
+            Ui.Run(form =>
+            {
+                int first = Ui.Get<int>(form, "FirstDataRow");
+                Edit(form, 0, first, 1, 12.5);
+                Ui.Get<NumericUpDown>(form, "NUDWidth").Value = 60;        // the grid turns to a density sheet; no module is live
+                Ui.Get<SaveFileDialog>(form, "saveDriverDialog").FileName = file;
+                Ui.Call(form, "SaveDataFile");
+
+                Assert.Equal(12.5, Sheet(form, "VirtualInputWS", 0).Cells[first, 1].Value);
+            });
+            File.Delete(file);
+        }
+
+        [Fact]
         public void LoadedModelKeepsItsBoxesAndAreas()
         {
             string file = TempFile(".xlsx");

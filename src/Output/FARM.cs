@@ -1015,6 +1015,10 @@ namespace FARM
                     {
                         VirtualInputWD = VirtualInputWID.Worksheets[5];
                     }
+                    else
+                    {
+                        return;         // no module is live: the density sheet shown is none of theirs
+                    }
                     VirtualInputWS.ActiveSheet = VirtualInputWD;
                 }
 
