@@ -90,7 +90,7 @@ namespace SpreadsheetGear.Windows.Forms
                 Worksheet target = sheet;
                 ToolStripButton button = new ToolStripButton(sheet.SheetName);
                 button.Checked = sheet == book.Active;
-                button.Click += (s, e) => ActiveSheet = target;
+                button.Click += (s, e) => { grid.EndEdit(); ActiveSheet = target; };
                 tabs.Items.Add(button);
             }
             if (shown != book.Active)
@@ -186,12 +186,9 @@ namespace SpreadsheetGear.Windows.Forms
                 value = number;
             }
             shown.Cells[e.RowIndex, e.ColumnIndex].Value = value;
-            // The program reacts to edits through the view's MouseUp/KeyUp; raise them once the grid is done.
-            BeginInvoke((MethodInvoker)delegate
-            {
-                OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
-                OnKeyUp(new KeyEventArgs(Keys.Enter));
-            });
+            // The program reacts to edits through the view's MouseUp/KeyUp; raise them now, before whatever took the focus runs.
+            OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+            OnKeyUp(new KeyEventArgs(Keys.Enter));
         }
 
         private void GridRowPostPaint(object sender, DataGridViewRowPostPaintEventArgs e)

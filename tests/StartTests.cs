@@ -66,6 +66,42 @@ namespace FARM.Tests
             });
         }
 
+        // Types into a cell of the sheet shown and leaves the edit open, as a user does before clicking elsewhere
+        private static DataGridView Type(WorkbookView view, int row, int column, string text)
+        {
+            DataGridView grid = (DataGridView)view.Controls[0];
+            grid.CurrentCell = grid[column, row];
+            grid.BeginEdit(false);
+            grid.EditingControl.Text = text;
+            grid.NotifyCurrentCellDirty(true);
+            return grid;
+        }
+
+        [Fact]
+        public void AnEditLeftOpenInTheGridIsKeptOnItsOwnSheet()
+        {
+            Ui.Run(form =>
+            {
+                WorkbookView input = Ui.Get<WorkbookView>(form, "InputWS");
+                IWorkbook model = Ui.Get<WorkbookView>(form, "VirtualInputWS").ActiveWorkbook;
+                Ui.Call(form, "ToggleShellfish", form, EventArgs.Empty);
+                input.ActiveSheet = input.ActiveWorkbook.Worksheets[1];
+                Type(input, 3, 1, "66").EndEdit();      // a click on the finfish switch takes the focus: the edit ends, then the click runs
+                Ui.Call(form, "ToggleFinfish", form, EventArgs.Empty);
+                Application.DoEvents();
+                Assert.Equal(66.0, model.Worksheets[2].Cells[3, 1].Value);
+
+                object temperature = model.Worksheets[0].Cells[3, 1].Value;
+                input.ActiveSheet = input.ActiveWorkbook.Worksheets[1];
+                DataGridView grid = Type(input, 3, 1, "77");
+                ((ToolStrip)input.Controls[1]).Items[0].PerformClick();        // the Drivers sheet button takes no focus
+                grid.EndEdit();
+                Application.DoEvents();
+                Assert.Equal(77.0, model.Worksheets[3].Cells[3, 1].Value);
+                Assert.Equal(temperature, model.Worksheets[0].Cells[3, 1].Value);
+            });
+        }
+
         [Fact]
         public void FarmLayoutRewritesEachDensitySheet()
         {
