@@ -164,6 +164,7 @@ namespace FARM
 
         private void RunFARM()
         {
+            GBFarmLayout.Enabled = false;       // the run's boxes and arrays keep the layout it started with
             for (int t = 0; t < RunTime; t++)
             {
                 BeginDay(t);
@@ -180,6 +181,7 @@ namespace FARM
                 }
             }
             WriteRunResults();
+            GBFarmLayout.Enabled = true;
         }
 
         #region Days and hours

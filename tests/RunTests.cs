@@ -282,9 +282,11 @@ namespace FARM.Tests
             {
                 Ui.Call(form, "ToggleShellfish", form, EventArgs.Empty);
                 Timer stop = new Timer { Interval = 1 };
+                bool boxesCouldChange = true;
                 stop.Tick += (s, e) =>
                 {
                     stop.Stop();
+                    boxesCouldChange = Ui.Get<NumericUpDown>(form, "NUDNumberOfBoxes").Enabled;
                     Run(form);      // the Run button reads Stop while the model runs
                 };
                 stop.Start();
@@ -296,6 +298,8 @@ namespace FARM.Tests
                 Assert.Equal("", Sheet(form, "ShellfishOutputWS", 1).Cells[days + 2, 0].Text);
                 Assert.False(Ui.Get<bool>(form, "ModelRunning"));
                 Assert.Equal(Ui.Get<string>(form, "RunFARMButton"), Ui.Get<Button>(form, "RunFARMModel").Text);
+                Assert.True(Ui.Get<NumericUpDown>(form, "NUDNumberOfBoxes").Enabled);
+                Assert.False(boxesCouldChange);         // boxes changed mid-run would outrun the run's arrays
             });
         }
 
