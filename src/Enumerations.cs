@@ -23,11 +23,4 @@ namespace FARM
         ctChlorellaTamiya = 4096,
         ctUlva = 8192
     }
-
-    public enum EnumarationCultureStructure
-    {
-        csLongline = 2,
-        csSubmergedRope = 5,
-        csLantern = 6
-    }
 }

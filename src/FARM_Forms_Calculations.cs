@@ -519,9 +519,9 @@ namespace FARM
                     case 1031:
                     case 1040:
                     {
-                        if ((CultureStructure == (int) EnumarationCultureStructure.csLongline) || 
-                            (CultureStructure == (int) EnumarationCultureStructure.csSubmergedRope) || 
-                            (CultureStructure == (int) EnumarationCultureStructure.csLantern))
+                        if ((CultureStructure == 0) ||          // bottom culture, trestles and other structures, as DefineCultureStructure allows
+                            (CultureStructure == 3) || 
+                            (CultureStructure == 4))
                         {
                             CBIntertidal.Enabled = true;
                             CBIntertidal.Checked = UseIntertidalCulture;

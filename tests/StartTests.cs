@@ -66,6 +66,26 @@ namespace FARM.Tests
             });
         }
 
+        [Fact]
+        public void ChoosingAnOysterKeepsTheStructuresRuleForIntertidalCulture()
+        {
+            Ui.Run(form =>
+            {
+                ComboBox species = Ui.Get<ComboBox>(form, "CBShellfishSpecies");
+                CheckBox intertidal = Ui.Get<CheckBox>(form, "CBIntertidal");
+                Ui.Call(form, "ToggleShellfish", form, EventArgs.Empty);
+                Ui.Get<RadioButton>(form, "RBTrestles").Checked = true;
+                intertidal.Checked = true;
+                species.SelectedItem = "Eastern oyster";
+                Assert.True(intertidal.Enabled && intertidal.Checked);
+                Assert.True(Ui.Get<NumericUpDown>(form, "NUDCultureHeight").Enabled);
+
+                Ui.Get<RadioButton>(form, "RBLonglines").Checked = true;
+                species.SelectedItem = "Pacific oyster";
+                Assert.False(intertidal.Enabled || intertidal.Checked);
+            });
+        }
+
         // Types into a cell of the sheet shown and leaves the edit open, as a user does before clicking elsewhere
         private static DataGridView Type(WorkbookView view, int row, int column, string text)
         {
