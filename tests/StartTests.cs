@@ -123,6 +123,24 @@ namespace FARM.Tests
         }
 
         [Fact]
+        public void IntertidalCultureSwitchesLiveFinfishOff()
+        {
+            Ui.Run(form =>
+            {
+                Ui.Call(form, "ToggleShellfish", form, EventArgs.Empty);
+                Ui.Get<RadioButton>(form, "RBTrestles").Checked = true;
+                Ui.Call(form, "ToggleFinfish", form, EventArgs.Empty);
+                Ui.Get<CheckBox>(form, "CBIntertidal").Checked = true;
+
+                Assert.Equal(0, Ui.Get<int>(form, "FinfishModelState"));
+                Assert.Equal(2, Ui.Get<int>(form, "ShellfishModelState"));
+                Assert.False(Ui.Get<Panel>(form, "PanelFinfish").Visible);
+                Assert.False(Ui.Get<TabControl>(form, "TCFARM").TabPages.Contains(Ui.Get<TabPage>(form, "TabFinfishOutputs")));
+                Assert.False(Ui.Get<Button>(form, "TabSwitchFinfish").Enabled);
+            });
+        }
+
+        [Fact]
         public void FarmLayoutRewritesEachDensitySheet()
         {
             Ui.Run(form =>

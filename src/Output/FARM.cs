@@ -716,6 +716,10 @@ namespace FARM
         {
             if (sender == CBIntertidal)
             {
+                if (CBIntertidal.Checked && FinfishModelState == 2)
+                {
+                    ToggleFinfish(TabSwitchFinfish, System.EventArgs.Empty);        // switch live finfish off as its button does, handing live on
+                }
                 UseIntertidalCulture = CBIntertidal.Checked;
 
                 LBLSTR.Enabled = UseIntertidalCulture;
