@@ -228,6 +228,7 @@ namespace SpreadsheetGear
                 }
             }
             file.SetActiveSheet(Math.Max(0, Sheets.IndexOf(Active)));
+            file.SetSelectedTab(Math.Max(0, Sheets.IndexOf(Active)));       // only the active sheet selected, or a spreadsheet program opens sheets grouped
             using (FileStream stream = File.Create(path))
             {
                 file.Write(stream);

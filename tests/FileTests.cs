@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using NPOI.HSSF.UserModel;
 using SpreadsheetGear;
@@ -42,6 +43,11 @@ namespace FARM.Tests
                 Ui.Get<SaveFileDialog>(form, "saveDriverDialog").FileName = file;
                 Ui.Call(form, "SaveDataFile");
                 Assert.Equal(Path.ChangeExtension(file, null), Ui.Get<string>(form, "LastFileLoaded"));
+                using (FileStream saved = File.OpenRead(file))
+                {
+                    NPOI.SS.UserModel.IWorkbook book = new NPOI.XSSF.UserModel.XSSFWorkbook(saved);
+                    Assert.Equal(new[] { book.ActiveSheetIndex }, Enumerable.Range(0, book.NumberOfSheets).Where(sheet => book.GetSheetAt(sheet).IsSelected));    // no sheets grouped
+                }
 
                 Edit(form, 1, 3, 1, 7);
                 Edit(form, 0, first + 2, 1, 3);
