@@ -286,7 +286,7 @@ namespace FARM.Tests
                 stop.Tick += (s, e) =>
                 {
                     stop.Stop();
-                    boxesCouldChange = Ui.Get<NumericUpDown>(form, "NUDNumberOfBoxes").Enabled;
+                    boxesCouldChange = Ui.Get<NumericUpDown>(form, "NUDNumberOfBoxes").Enabled || Ui.Get<Button>(form, "OpenDrivers").Enabled;
                     Run(form);      // the Run button reads Stop while the model runs
                 };
                 stop.Start();
@@ -298,8 +298,8 @@ namespace FARM.Tests
                 Assert.Equal("", Sheet(form, "ShellfishOutputWS", 1).Cells[days + 2, 0].Text);
                 Assert.False(Ui.Get<bool>(form, "ModelRunning"));
                 Assert.Equal(Ui.Get<string>(form, "RunFARMButton"), Ui.Get<Button>(form, "RunFARMModel").Text);
-                Assert.True(Ui.Get<NumericUpDown>(form, "NUDNumberOfBoxes").Enabled);
-                Assert.False(boxesCouldChange);         // boxes changed mid-run would outrun the run's arrays
+                Assert.True(Ui.Get<NumericUpDown>(form, "NUDNumberOfBoxes").Enabled && Ui.Get<Button>(form, "OpenDrivers").Enabled);
+                Assert.False(boxesCouldChange);         // boxes changed mid-run, on the form or by a model file, would outrun the run's arrays
             });
         }
 
