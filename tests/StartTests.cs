@@ -106,10 +106,12 @@ namespace FARM.Tests
                 IWorkbook model = Ui.Get<WorkbookView>(form, "VirtualInputWS").ActiveWorkbook;
                 Ui.Call(form, "ToggleShellfish", form, EventArgs.Empty);
                 input.ActiveSheet = input.ActiveWorkbook.Worksheets[1];
+                Type(input, 4, 2, "2,500").EndEdit();   // a number typed with its thousands separator, as a spreadsheet takes it
                 Type(input, 3, 1, "66").EndEdit();      // a click on the finfish switch takes the focus: the edit ends, then the click runs
                 Ui.Call(form, "ToggleFinfish", form, EventArgs.Empty);
                 Application.DoEvents();
                 Assert.Equal(66.0, model.Worksheets[2].Cells[3, 1].Value);
+                Assert.Equal(2500.0, model.Worksheets[2].Cells[4, 2].Value);
 
                 object temperature = model.Worksheets[0].Cells[3, 1].Value;
                 input.ActiveSheet = input.ActiveWorkbook.Worksheets[1];
