@@ -181,7 +181,6 @@ namespace SpreadsheetGear.Windows.Forms
             double number;
             object value = text;
             if (double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out number)
-                || double.TryParse(text, NumberStyles.Float, CultureInfo.CurrentCulture, out number)
                 || double.TryParse(text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out number))
             {
                 value = number;
