@@ -180,7 +180,11 @@ namespace SpreadsheetGear.Windows.Forms
             string text = Convert.ToString(e.Value, CultureInfo.InvariantCulture) ?? "";
             double number;
             object value = text;
-            if (double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out number)
+            if (text == Worksheet.FormatGeneral(shown.Get(e.RowIndex, e.ColumnIndex)))
+            {
+                value = shown.Get(e.RowIndex, e.ColumnIndex);   // left as it shows: the full value stays
+            }
+            else if (double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out number)
                 || double.TryParse(text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out number))
             {
                 value = number;

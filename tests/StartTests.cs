@@ -121,6 +121,11 @@ namespace FARM.Tests
                 Application.DoEvents();
                 Assert.Equal(77.0, model.Worksheets[3].Cells[3, 1].Value);
                 Assert.Equal(temperature, model.Worksheets[0].Cells[3, 1].Value);
+
+                input.ActiveWorkbook.Worksheets[0].Cells[4, 1].Value = 1000.0 / 3;
+                grid = Type(input, 4, 1, "333.3333333");   // a cell opened and left as it shows keeps its full value
+                grid.EndEdit();
+                Assert.Equal(1000.0 / 3, model.Worksheets[0].Cells[4, 1].Value);
             });
         }
 
