@@ -227,8 +227,9 @@ namespace SpreadsheetGear
                     fileSheet.SetColumnWidth(width.Key, Math.Min(255 * 256, width.Value * 256 / 7));
                 }
             }
-            file.SetActiveSheet(Math.Max(0, Sheets.IndexOf(Active)));
-            file.SetSelectedTab(Math.Max(0, Sheets.IndexOf(Active)));       // only the active sheet selected, or a spreadsheet program opens sheets grouped
+            int active = Math.Max(0, Sheets.IndexOf(Active));
+            file.SetActiveSheet(active);
+            file.SetSelectedTab(active);       // only the active sheet selected, or a spreadsheet program opens sheets grouped
             using (FileStream stream = File.Create(path))
             {
                 file.Write(stream);

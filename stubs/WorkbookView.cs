@@ -180,9 +180,10 @@ namespace SpreadsheetGear.Windows.Forms
             string text = Convert.ToString(e.Value, CultureInfo.InvariantCulture) ?? "";
             double number;
             object value = text;
-            if (text == Worksheet.FormatGeneral(shown.Get(e.RowIndex, e.ColumnIndex)))
+            object before = shown.Get(e.RowIndex, e.ColumnIndex);
+            if (text == Worksheet.FormatGeneral(before))
             {
-                value = shown.Get(e.RowIndex, e.ColumnIndex);   // left as it shows: the full value stays
+                value = before;   // left as it shows: the full value stays
             }
             else if (double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out number)
                 || double.TryParse(text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out number))
