@@ -494,14 +494,14 @@ namespace FARM
 
                         ACBHintName = CLIFARMShellfishModelArray[ShellfishSpeciesItemIndex].CBHintName;
 
-                        ShellfishModelName = CLIFARMShellfishModelArray[ShellfishSpeciesItemIndex].CBModelCode;
+                        ShellfishModelCode = CLIFARMShellfishModelArray[ShellfishSpeciesItemIndex].CBModelCode;
                         ShellfishSpeciesSheetName = CLIFARMShellfishModelArray[ShellfishSpeciesItemIndex].CBModelName;
                         AWeight = CLIFARMShellfishModelArray[ShellfishSpeciesItemIndex].CBHarvestWeight;
                         break;
                     }
                 }
 
-                switch (ShellfishModelName)
+                switch (ShellfishModelCode)
                 {
                     //******************************
                     case 2:
@@ -597,7 +597,7 @@ namespace FARM
 
                         ACBHintName = CLIFARMFinfishModelArray[FinfishSpeciesItemIndex].CBHintName;
 
-                        FinfishModelName = CLIFARMFinfishModelArray[FinfishSpeciesItemIndex].CBModelCode;
+                        FinfishModelCode = CLIFARMFinfishModelArray[FinfishSpeciesItemIndex].CBModelCode;
                         FinfishSpeciesSheetName = CLIFARMFinfishModelArray[FinfishSpeciesItemIndex].CBModelName;
                         AWeight = CLIFARMFinfishModelArray[FinfishSpeciesItemIndex].CBHarvestWeight;
                         break;
@@ -647,7 +647,7 @@ namespace FARM
                         ShrimpSpeciesItemIndex = i;
                         ACBHintName = CLIFARMShrimpModelArray[ShrimpSpeciesItemIndex].CBHintName;
                         //******************************************************************
-                        ShrimpModelName = CLIFARMShrimpModelArray[ShrimpSpeciesItemIndex].CBModelCode;
+                        ShrimpModelCode = CLIFARMShrimpModelArray[ShrimpSpeciesItemIndex].CBModelCode;
                         ShrimpSpeciesSheetName = CLIFARMShrimpModelArray[ShrimpSpeciesItemIndex].CBModelName;
                         AWeight = CLIFARMShrimpModelArray[ShrimpSpeciesItemIndex].CBHarvestWeight;
 

@@ -37,9 +37,9 @@ namespace FARM
         // Population totals over the run (g)
         private double FinfishTotalSupplied, FinfishTotalEaten, FinfishTotalWaste, FinfishTotalFaeces, FinfishTotalAmmonia, FinfishTotalRespiration;
 
-        private static int GetFinfishGroup(int modelName)
+        private static int GetFinfishGroup(int modelCode)
         {
-            switch (modelName)
+            switch (modelCode)
             {
                 case 2011:
                 case 2012:
@@ -69,7 +69,7 @@ namespace FARM
 
         private unsafe void InitialiseFinfish()
         {
-            FinfishGroup = GetFinfishGroup(FinfishModelName);
+            FinfishGroup = GetFinfishGroup(FinfishModelCode);
             WriteFinfishOutputHeaders();
             SetFinfishSummary();
             ClearFinfishOutputs();

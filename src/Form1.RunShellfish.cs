@@ -44,9 +44,9 @@ namespace FARM
         // Population totals over the run (g)
         private double ShellfishPhytoplanktonCarbon, ShellfishDetritalCarbon, ShellfishExcretedNitrogen, ShellfishBiodepositCarbon, ShellfishDeadNitrogen;
 
-        private static int GetShellfishGroup(int modelName)
+        private static int GetShellfishGroup(int modelCode)
         {
-            switch (modelName)
+            switch (modelCode)
             {
                 case 1020:
                 case 1025:
@@ -68,7 +68,7 @@ namespace FARM
 
         private unsafe void InitialiseShellfish()
         {
-            ShellfishGroup = GetShellfishGroup(ShellfishModelName);
+            ShellfishGroup = GetShellfishGroup(ShellfishModelCode);
             WriteShellfishOutputHeaders();
             SetShellfishSummary();
             ClearShellfishOutputs();

@@ -204,11 +204,11 @@ namespace FARM
 
       private void SetDefaultShellfishModel()
       {
-         ShellfishModelName = 1010;
+         ShellfishModelCode = 1010;
 
          for (int i = 0; i < MaxShellfishModelNames; ++i)
          {
-            if (CLIFARMShellfishModelArray[i].CBModelCode == ShellfishModelName)
+            if (CLIFARMShellfishModelArray[i].CBModelCode == ShellfishModelCode)
             {
                ShellfishSpeciesSheetName = CLIFARMShellfishModelArray[i].CBSpeciesSheetName;
                ShellfishHarvestWeight = CLIFARMShellfishModelArray[i].CBHarvestWeight;
@@ -219,11 +219,11 @@ namespace FARM
 
       private void SetDefaultFinfishModel()
       {
-         FinfishModelName = 2031;
+         FinfishModelCode = 2031;
 
          for (int i = 0; i < MaxFinfishModelNames; ++i)
          {
-            if (CLIFARMFinfishModelArray[i].CBModelCode == FinfishModelName)
+            if (CLIFARMFinfishModelArray[i].CBModelCode == FinfishModelCode)
             {
                FinfishSpeciesSheetName = CLIFARMFinfishModelArray[i].CBSpeciesSheetName;
                FinfishHarvestWeight = CLIFARMFinfishModelArray[i].CBHarvestWeight;
@@ -234,11 +234,11 @@ namespace FARM
 
       private void SetDefaultShrimpModel()
       {
-         ShrimpModelName = 10003;
+         ShrimpModelCode = 10003;
 
          for (int i = 0; i < MaxShrimpModelNames; ++i)
          {
-            if (CLIFARMShrimpModelArray[i].CBModelCode == ShrimpModelName)
+            if (CLIFARMShrimpModelArray[i].CBModelCode == ShrimpModelCode)
             {
                ShrimpSpeciesSheetName = CLIFARMShrimpModelArray[i].CBSpeciesSheetName;
                ShrimpHarvestWeight = CLIFARMShrimpModelArray[i].CBHarvestWeight;
@@ -249,11 +249,11 @@ namespace FARM
 
       private void SetDefaultSeaweedModel()
       {
-         SeaweedModelName = 3011;
+         SeaweedModelCode = 3011;
 
          for (int i = 0; i < MaxSeaweedModelNames; ++i)
          {
-            if (CLIFARMSeaweedModelArray[i].CBModelCode == SeaweedModelName)
+            if (CLIFARMSeaweedModelArray[i].CBModelCode == SeaweedModelCode)
             {
                SeaweedSpeciesSheetName = CLIFARMSeaweedModelArray[i].CBSpeciesSheetName;
                SeaweedHarvestWeight = CLIFARMSeaweedModelArray[i].CBHarvestWeight;
@@ -264,11 +264,11 @@ namespace FARM
 
       private void SetDefaultDepositFeederModel()
       {
-         DepositFeederModelName = 4001;
+         DepositFeederModelCode = 4001;
 
          for (int i = 0; i < MaxDepositFeederModelNames; ++i)
          {
-            if (CLIFARMDepositFeederModelArray[i].CBModelCode == DepositFeederModelName)
+            if (CLIFARMDepositFeederModelArray[i].CBModelCode == DepositFeederModelCode)
             {
                DepositFeederSpeciesSheetName = CLIFARMDepositFeederModelArray[i].CBSpeciesSheetName;
                DepositFeederHarvestWeight = CLIFARMDepositFeederModelArray[i].CBHarvestWeight;

@@ -16,14 +16,14 @@ namespace FARM {
             this.ConvertDrivers.Visible = true;
             this.FarmGeography = 1;
             if ((this.FarmGeography == 0)) {
-                this.FarmFormName = this.PondFormName;
+                this.FarmFormTitle = this.PondFormName;
             }
             else {
                 if ((this.FarmGeography == 1)) {
-                    this.FarmFormName = this.FARMFormName;
+                    this.FarmFormTitle = this.FARMFormName;
                 }
             }
-            this.Text = this.FarmFormName;
+            this.Text = this.FarmFormTitle;
             this.FARMAppBuilt = false;
             // Hide the tab switches
             this.TabSwitchShellfish.Visible = false;

@@ -64,7 +64,7 @@ namespace FARM
         private string ShrimpSpeciesSheetName;
         private string SeaweedSpeciesSheetName;
         private string DepositFeederSpeciesSheetName;
-        private string FarmFormName;
+        private string FarmFormTitle;
         private string FarmLocation;
         private string LastFileLoaded;
         private bool LatNorth;
@@ -97,15 +97,15 @@ namespace FARM
 
         private int FirstDataRow;
         private int MaxInputDataRows;
-        private int ShrimpModelName;
+        private int ShrimpModelCode;
         private int ShrimpSpeciesItemIndex;
-        private int ShellfishModelName;
+        private int ShellfishModelCode;
         private int ShellfishSpeciesItemIndex;
-        private int FinfishModelName;
+        private int FinfishModelCode;
         private int FinfishSpeciesItemIndex;
-        private int SeaweedModelName;
+        private int SeaweedModelCode;
         private int SeaweedSpeciesItemIndex;
-        private int DepositFeederModelName;
+        private int DepositFeederModelCode;
         private int DepositFeederSpeciesItemIndex;
         private int CultureStructure;
         private int NumberOfBoxes;
@@ -307,7 +307,7 @@ namespace FARM
         private string SpeciesOffButton;
         private string SpeciesOnButton;
         private string SpeciesLiveButton;
-        private string PercentDOCaption;
+        private string PercentAirCaption;
         private string TidalRegimeSDCaption;
         private string TidalRegimeDCaption;
         private string MortalityCaption;
@@ -1059,11 +1059,11 @@ namespace FARM
             MaxInputDataRows = 366;
             FirstDataRow = 3;
 
-            ShrimpModelName = 0;
-            ShellfishModelName = 0;
-            FinfishModelName = 0;
-            SeaweedModelName = 0;
-            DepositFeederModelName = 0;
+            ShrimpModelCode = 0;
+            ShellfishModelCode = 0;
+            FinfishModelCode = 0;
+            SeaweedModelCode = 0;
+            DepositFeederModelCode = 0;
 
             MaxShrimpModelNames = 2;
             MaxShellfishModelNames = 9;

@@ -45,7 +45,7 @@
 					SouthCaption = resources.GetString("SOUTH");
 					EastCaption = resources.GetString("EAST");
 					WestCaption = resources.GetString("WEST");
-					PercentDOCaption = resources.GetString("PERCENTAIRCAPTION");
+					PercentAirCaption = resources.GetString("PERCENTAIRCAPTION");
 					TidalRegimeSDCaption = resources.GetString("TIDALREGIMESD");
 					TidalRegimeDCaption = resources.GetString("TIDALREGIMED");
 					MortalityCaption = resources.GetString("MORTALITYCAPTION");
@@ -243,7 +243,7 @@
 					LBLLatDir.Text = NorthCaption;
                     LBLLongDir.Text = WestCaption;
 					
-               		LBLPercentAir.Text = PercentDOCaption;
+               		LBLPercentAir.Text = PercentAirCaption;
 			        CBTide.Text = TidalRegimeSDCaption;
 
 					LBLShellfishSeedCost.Text += " (" + "USD" + ")"; 
@@ -303,7 +303,7 @@
                     DepositFeederCode = 20000;
 
 					//Shrimp module version
-					ShrimpModelName = 10001;
+					ShrimpModelCode = 10001;
 					
                     ShrimpFeedOptimization = -9999;
                     FishFeedOptimization = -9999;
