@@ -2,7 +2,6 @@ namespace FARM {
     using System;
     using System.Drawing;
     using System.Resources;
-    using System.Runtime.InteropServices;
     using System.Windows.Forms;
     
     public partial class Form1 : System.Windows.Forms.Form {
@@ -69,8 +68,7 @@ namespace FARM {
             this.OffshoreShrimpMBScreen.Visible = true;
             this.SeaweedMBNitrogenScreen.Visible = true;
             this.DepositFeederMassBalanceScreen.Visible = true;
-            int tSwitchCode = 11;
-            this.ShowTabSwitches(tSwitchCode);
+            this.ShowTabSwitches(11);
             // Build the CLI-FARM Splash Screen
             this.PanelSplashScreen.Visible = false;
             this.SplashScreen.Visible = false;
@@ -78,55 +76,51 @@ namespace FARM {
             this.SplashScreenScroll.SetBounds(0, 0, this.PanelSplashScreen.Width, this.PanelSplashScreen.Height);
             this.PanelSplashScreen.Visible = true;
             int tPanelWidth = 1231;
-            System.Drawing.Point p = new System.Drawing.Point(-tPanelWidth, 1);
-            this.SplashScreenScroll.Location = p;
+            this.SplashScreenScroll.Location = new System.Drawing.Point(-tPanelWidth, 1);
             this.ManageScreens();
             this.SetupApplication();
         }
         
         private void ShowTabSwitches(int ASwitchCode) {
-            int SwitchOffset;
-            int tTabSwitchCode = ASwitchCode;
             int tVisibleSwitches = 0;
             int tSOffsetX = 12;
-            SwitchOffset = 120;
-            int tSOffsetY = 28;
-            if ((tTabSwitchCode == 0)) {
+            int tSwitchWidth = 120;
+            int tSwitchGap = 28;
+            if ((ASwitchCode == 0)) {
                 return;
             }
-            if ((tTabSwitchCode & 1) == 1) {
-                this.TabSwitchShellfish.SetBounds((((SwitchOffset + tSOffsetY) 
-                                * tVisibleSwitches) + tSOffsetX), 12, SwitchOffset, 23);
+            if ((ASwitchCode & 1) == 1) {
+                this.TabSwitchShellfish.SetBounds((((tSwitchWidth + tSwitchGap) 
+                                * tVisibleSwitches) + tSOffsetX), 12, tSwitchWidth, 23);
                 this.TabSwitchShellfish.Visible = true;
                 tVisibleSwitches = (tVisibleSwitches + 1);
             }
-            if ((tTabSwitchCode & 2) == 2) {
-                this.TabSwitchFinfish.SetBounds((((SwitchOffset + tSOffsetY) 
-                                * tVisibleSwitches) + tSOffsetX), 12, SwitchOffset, 23);
+            if ((ASwitchCode & 2) == 2) {
+                this.TabSwitchFinfish.SetBounds((((tSwitchWidth + tSwitchGap) 
+                                * tVisibleSwitches) + tSOffsetX), 12, tSwitchWidth, 23);
                 this.TabSwitchFinfish.Visible = true;
                 tVisibleSwitches = (tVisibleSwitches + 1);
             }
-            if ((tTabSwitchCode & 4) == 4) {
-                this.TabSwitchShrimp.SetBounds((((SwitchOffset + tSOffsetY) 
-                                * tVisibleSwitches) + tSOffsetX), 12, SwitchOffset, 23);
+            if ((ASwitchCode & 4) == 4) {
+                this.TabSwitchShrimp.SetBounds((((tSwitchWidth + tSwitchGap) 
+                                * tVisibleSwitches) + tSOffsetX), 12, tSwitchWidth, 23);
                 this.TabSwitchShrimp.Visible = true;
                 tVisibleSwitches = (tVisibleSwitches + 1);
             }
-            if ((tTabSwitchCode & 8) == 8) {
-                this.TabSwitchSeaweed.SetBounds((((SwitchOffset + tSOffsetY) 
-                                * tVisibleSwitches) + tSOffsetX), 12, SwitchOffset, 23);
+            if ((ASwitchCode & 8) == 8) {
+                this.TabSwitchSeaweed.SetBounds((((tSwitchWidth + tSwitchGap) 
+                                * tVisibleSwitches) + tSOffsetX), 12, tSwitchWidth, 23);
                 this.TabSwitchSeaweed.Visible = true;
                 tVisibleSwitches = (tVisibleSwitches + 1);
             }
-            if ((tTabSwitchCode & 16) == 16) {
-                this.TabSwitchDepositFeeder.SetBounds((((SwitchOffset + tSOffsetY) 
-                                * tVisibleSwitches) + tSOffsetX), 12, SwitchOffset, 23);
+            if ((ASwitchCode & 16) == 16) {
+                this.TabSwitchDepositFeeder.SetBounds((((tSwitchWidth + tSwitchGap) 
+                                * tVisibleSwitches) + tSOffsetX), 12, tSwitchWidth, 23);
                 this.TabSwitchDepositFeeder.Visible = true;
             }
         }
         
-        private void ShowShellfishMassBalanceCaptions([MarshalAs(UnmanagedType.U1)] bool AVisibleCaption) {
-            bool IsVisible = AVisibleCaption;
+        private void ShowShellfishMassBalanceCaptions(bool IsVisible) {
             this.LBLTotalPhytoCUptake.Visible = IsVisible;
             this.LBLTotalDetritalCUptake.Visible = IsVisible;
             this.LBLPhytoNU.Visible = IsVisible;
@@ -143,9 +137,7 @@ namespace FARM {
             this.LBLShellfishCultivationPeriod.Visible = IsVisible;
         }
         
-        private void ShowFinfishMassBalanceCaptions([MarshalAs(UnmanagedType.U1)] bool AVisibleCaption) {
-            bool tOffshore = true;
-            bool IsVisible = AVisibleCaption;
+        private void ShowFinfishMassBalanceCaptions(bool IsVisible) {
             this.LBLMBFishFoodSupply.Visible = IsVisible;
             this.LBLMBFishFoodEaten.Visible = IsVisible;
             this.LBLMBFishProduction.Visible = IsVisible;
@@ -162,7 +154,7 @@ namespace FARM {
             this.LBLMBASSETSScoreFinfish.Visible = IsVisible;
             this.LBLMBFishFaecesLoad.Visible = IsVisible;
             this.LBLMBFishWasteFeedLoad.Visible = IsVisible;
-            if ((IsVisible == tOffshore)) {
+            if (IsVisible) {
                 if ((this.FarmGeography == 0)) {
                     this.LBLMBFishNDissolution.Visible = IsVisible;
                     this.LBLMBFishNPP.Visible = IsVisible;
@@ -188,9 +180,7 @@ namespace FARM {
             }
         }
         
-        private void ShowShrimpMassBalanceCaptions([MarshalAs(UnmanagedType.U1)] bool AVisibleCaption) {
-            bool tOffshore = true;
-            bool IsVisible = AVisibleCaption;
+        private void ShowShrimpMassBalanceCaptions(bool IsVisible) {
             this.LBLMBShrimpFoodSupply.Visible = IsVisible;
             this.LBLMBShrimpFoodEaten.Visible = IsVisible;
             this.LBLMBShrimpProduction.Visible = IsVisible;
@@ -203,7 +193,7 @@ namespace FARM {
             this.LBLMBFCRShrimpFood.Visible = IsVisible;
             this.LBLMBShrimpRegeneratedNitrogen.Visible = IsVisible;
             this.LBLMBShrimpNitrogenDissolution.Visible = IsVisible;
-            if ((IsVisible == tOffshore)) {
+            if (IsVisible) {
                 if ((this.FarmGeography == 0)) {
                     this.LBLMBShrimpNPP.Visible = IsVisible;
                     this.LBLMBDINOutShrimp.Visible = IsVisible;
@@ -219,8 +209,7 @@ namespace FARM {
             }
         }
         
-        private void ShowSeaweedMassBalanceCaptions([MarshalAs(UnmanagedType.U1)] bool AVisibleCaption) {
-            bool IsVisible = AVisibleCaption;
+        private void ShowSeaweedMassBalanceCaptions(bool IsVisible) {
             this.LBLMBSeaweedGPP.Visible = IsVisible;
             this.LBLMBSeaweedNetProduction.Visible = IsVisible;
             this.LBLMBSeaweedRespiration.Visible = IsVisible;
@@ -236,8 +225,7 @@ namespace FARM {
             this.LBLMBNUptakeValues.Visible = IsVisible;
         }
         
-        private void ShowDepositFeederMassBalanceCaptions([MarshalAs(UnmanagedType.U1)] bool AVisibleCaption) {
-            bool IsVisible = AVisibleCaption;
+        private void ShowDepositFeederMassBalanceCaptions(bool IsVisible) {
             this.LBLMBDepositFeederPOMTitle.Visible = IsVisible;
             this.LBLMBDepositFeederPOMIngestion.Visible = IsVisible;
             this.LBLMBDepositFeederPopulationEquivalents.Visible = IsVisible;
@@ -427,7 +415,6 @@ namespace FARM {
         
         private void FillShellfishModelComboBox() {
             string tTip;
-            object o = null;
             string tSpecModelName = null;
             tTip = null;
             this.CBShellfishSpecies.Items.Clear();
@@ -438,8 +425,7 @@ namespace FARM {
                     this.CBShellfishSpecies.Items.Add(this.CLIFARMShellfishModelArray[N].CBModelName);
                 }
             }
-            o = this.CBShellfishSpecies.Items[0];
-            tSpecModelName = o.ToString();
+            tSpecModelName = this.CBShellfishSpecies.Items[0].ToString();
             for (int N = 0; (N < this.MaxShellfishModelNames); N = (N + 1)) {
                 if ((tSpecModelName == this.CLIFARMShellfishModelArray[N].CBModelName)) {
                     this.ShellfishSpeciesItemIndex = N;
@@ -536,7 +522,6 @@ namespace FARM {
         
         private void FillFinfishModelComboBox() {
             string tTip;
-            object o = null;
             string tSpecModelName = null;
             tTip = null;
             this.CBFinfishSpecies.Items.Clear();
@@ -547,8 +532,7 @@ namespace FARM {
                     this.CBFinfishSpecies.Items.Add(this.CLIFARMFinfishModelArray[N].CBModelName);
                 }
             }
-            o = this.CBFinfishSpecies.Items[0];
-            tSpecModelName = o.ToString();
+            tSpecModelName = this.CBFinfishSpecies.Items[0].ToString();
             for (int N = 0; (N < this.MaxFinfishModelNames); N = (N + 1)) {
                 if ((tSpecModelName == this.CLIFARMFinfishModelArray[N].CBModelName)) {
                     this.FinfishSpeciesItemIndex = N;
