@@ -40,9 +40,8 @@ namespace FARM
       private void FillShrimpModelComboBox()
       {
          var i = 0;
-         object iobj = null;
          string CBItemName = null;
-         var CBHint = (string)null;
+         string CBHint = null;
 
       CBShrimpSpecies.Items.Clear();
       CBShrimpSpecies.Text = "";
@@ -54,8 +53,7 @@ namespace FARM
        CBShrimpSpecies.Items.Add( CLIFARMShrimpModelArray[i].CBModelName );
      }
       }
-      iobj = CBShrimpSpecies.Items[ 0 ];
-      CBItemName = iobj.ToString();
+      CBItemName = CBShrimpSpecies.Items[ 0 ].ToString();
 
       for( i = 0; i < MaxShrimpModelNames; ++i)
       {
@@ -106,9 +104,8 @@ namespace FARM
       private void FillSeaweedModelComboBox()
       {
          var i = 0;
-         object iobj = null;
          string CBItemName = null;
-         var CBHint = (string)null;
+         string CBHint = null;
 
       CBSeaweedSpecies.Items.Clear();
       CBSeaweedSpecies.Text = "";
@@ -120,8 +117,7 @@ namespace FARM
        CBSeaweedSpecies.Items.Add( CLIFARMSeaweedModelArray[i].CBModelName );
      }
       }
-      iobj = CBSeaweedSpecies.Items[ 0 ];
-      CBItemName = iobj.ToString();
+      CBItemName = CBSeaweedSpecies.Items[ 0 ].ToString();
 
       for( i = 0; i < MaxSeaweedModelNames; ++i)
       {
@@ -172,9 +168,8 @@ namespace FARM
       private void FillDepositFeederModelComboBox()
       {
          var i = 0;
-         object iobj = null;
          string CBItemName = null;
-         var CBHint = (string)null;
+         string CBHint = null;
 
       CBDepositFeederSpecies.Items.Clear();
       CBDepositFeederSpecies.Text = "";
@@ -186,8 +181,7 @@ namespace FARM
        CBDepositFeederSpecies.Items.Add( CLIFARMDepositFeederModelArray[i].CBModelName );
      }
       }
-      iobj = CBDepositFeederSpecies.Items[ 0 ];
-      CBItemName = iobj.ToString();
+      CBItemName = CBDepositFeederSpecies.Items[ 0 ].ToString();
 
       for( i = 0; i < MaxDepositFeederModelNames; ++i)
       {
@@ -279,55 +273,55 @@ namespace FARM
       private void BuildVirtualInputBook()
       {
       SpreadsheetGear.IWorksheet activeSheet;
-      SpreadsheetGear.IWorkbook asw = null;
+      SpreadsheetGear.IWorkbook virtualWB = null;
       activeSheet = null;
 
       VirtualInputWS.GetLock();
       try
       {
-         asw = VirtualInputWS.ActiveWorkbook;
-         for (int sw = asw.Worksheets.Count-1; sw > 0; --sw)
+         virtualWB = VirtualInputWS.ActiveWorkbook;
+         for (int sw = virtualWB.Worksheets.Count-1; sw > 0; --sw)
          {
-             ((SpreadsheetGear.ISheet)asw.Worksheets[sw]).Delete();
+             virtualWB.Worksheets[sw].Delete();
          }
 
-         activeSheet = asw.Worksheets[0];
-          ((SpreadsheetGear.ISheet)activeSheet).Name = SGInputSheet1Caption;
-          VirtualInputWS.ActiveSheet = (SpreadsheetGear.ISheet)activeSheet;
+         activeSheet = virtualWB.Worksheets[0];
+          activeSheet.Name = SGInputSheet1Caption;
+          VirtualInputWS.ActiveSheet = activeSheet;
           VirtualInputWS.ActiveWorksheet.Cells.Clear();
 
-          activeSheet = asw.Worksheets.Add();
+          virtualWB.Worksheets.Add();
 
-          activeSheet = asw.Worksheets[1];
-          VirtualInputWS.ActiveSheet = (SpreadsheetGear.ISheet)activeSheet;
-          ((SpreadsheetGear.ISheet)activeSheet).Name = SGInputSheet2Caption;
+          activeSheet = virtualWB.Worksheets[1];
+          VirtualInputWS.ActiveSheet = activeSheet;
+          activeSheet.Name = SGInputSheet2Caption;
           VirtualInputWS.ActiveWorksheet.Cells.Clear();
 
-          activeSheet = asw.Worksheets.Add();
+          virtualWB.Worksheets.Add();
 
-          activeSheet = asw.Worksheets[2];
-          VirtualInputWS.ActiveSheet = (SpreadsheetGear.ISheet)activeSheet;
-          ((SpreadsheetGear.ISheet)activeSheet).Name = SGInputSheet3Caption;
+          activeSheet = virtualWB.Worksheets[2];
+          VirtualInputWS.ActiveSheet = activeSheet;
+          activeSheet.Name = SGInputSheet3Caption;
           VirtualInputWS.ActiveWorksheet.Cells.Clear();
 
-          activeSheet = asw.Worksheets.Add();
-          activeSheet = asw.Worksheets[3];
-          VirtualInputWS.ActiveSheet = (SpreadsheetGear.ISheet)activeSheet;
-          ((SpreadsheetGear.ISheet)activeSheet).Name = SGInputSheet4Caption;
+          virtualWB.Worksheets.Add();
+          activeSheet = virtualWB.Worksheets[3];
+          VirtualInputWS.ActiveSheet = activeSheet;
+          activeSheet.Name = SGInputSheet4Caption;
           VirtualInputWS.ActiveWorksheet.Cells.Clear();
 
-          activeSheet = asw.Worksheets.Add();
+          virtualWB.Worksheets.Add();
 
-          activeSheet = asw.Worksheets[4];
-          VirtualInputWS.ActiveSheet = (SpreadsheetGear.ISheet)activeSheet;
-          ((SpreadsheetGear.ISheet)activeSheet).Name = SGInputSheet5Caption;
+          activeSheet = virtualWB.Worksheets[4];
+          VirtualInputWS.ActiveSheet = activeSheet;
+          activeSheet.Name = SGInputSheet5Caption;
           VirtualInputWS.ActiveWorksheet.Cells.Clear();
 
-          activeSheet = asw.Worksheets.Add();
+          virtualWB.Worksheets.Add();
 
-          activeSheet = asw.Worksheets[5];
-          VirtualInputWS.ActiveSheet = (SpreadsheetGear.ISheet)activeSheet;
-          ((SpreadsheetGear.ISheet)activeSheet).Name = SGInputSheet6Caption;
+          activeSheet = virtualWB.Worksheets[5];
+          VirtualInputWS.ActiveSheet = activeSheet;
+          activeSheet.Name = SGInputSheet6Caption;
           VirtualInputWS.ActiveWorksheet.Cells.Clear();
       }
       finally
@@ -347,46 +341,46 @@ namespace FARM
          saveWB = SaveTableWS.ActiveWorkbook;
          for (int sw = saveWB.Worksheets.Count-1; sw > 0; --sw)
          {
-             ((SpreadsheetGear.ISheet)saveWB.Worksheets[sw]).Delete();
+             saveWB.Worksheets[sw].Delete();
          }
 
          activeSheet = saveWB.Worksheets[0];
-          ((SpreadsheetGear.ISheet)activeSheet).Name = SGInputSheet1Caption;
-          SaveTableWS.ActiveSheet = (SpreadsheetGear.ISheet)activeSheet;
+          activeSheet.Name = SGInputSheet1Caption;
+          SaveTableWS.ActiveSheet = activeSheet;
           SaveTableWS.ActiveWorksheet.Cells.Clear();
 
-          activeSheet = saveWB.Worksheets.Add();
+          saveWB.Worksheets.Add();
 
           activeSheet = saveWB.Worksheets[1];
-          SaveTableWS.ActiveSheet = (SpreadsheetGear.ISheet)activeSheet;
-          ((SpreadsheetGear.ISheet)activeSheet).Name = SGInputSheet2Caption;
+          SaveTableWS.ActiveSheet = activeSheet;
+          activeSheet.Name = SGInputSheet2Caption;
           SaveTableWS.ActiveWorksheet.Cells.Clear();
 
-          activeSheet = saveWB.Worksheets.Add();
+          saveWB.Worksheets.Add();
 
           activeSheet = saveWB.Worksheets[2];
-          SaveTableWS.ActiveSheet = (SpreadsheetGear.ISheet)activeSheet;
-          ((SpreadsheetGear.ISheet)activeSheet).Name = SGInputSheet3Caption;
+          SaveTableWS.ActiveSheet = activeSheet;
+          activeSheet.Name = SGInputSheet3Caption;
           SaveTableWS.ActiveWorksheet.Cells.Clear();
 
-          activeSheet = saveWB.Worksheets.Add();
+          saveWB.Worksheets.Add();
           activeSheet = saveWB.Worksheets[3];
-          SaveTableWS.ActiveSheet = (SpreadsheetGear.ISheet)activeSheet;
-          ((SpreadsheetGear.ISheet)activeSheet).Name = SGInputSheet4Caption;
+          SaveTableWS.ActiveSheet = activeSheet;
+          activeSheet.Name = SGInputSheet4Caption;
           SaveTableWS.ActiveWorksheet.Cells.Clear();
 
-          activeSheet = saveWB.Worksheets.Add();
+          saveWB.Worksheets.Add();
 
           activeSheet = saveWB.Worksheets[4];
-          SaveTableWS.ActiveSheet = (SpreadsheetGear.ISheet)activeSheet;
-          ((SpreadsheetGear.ISheet)activeSheet).Name = SGInputSheet5Caption;
+          SaveTableWS.ActiveSheet = activeSheet;
+          activeSheet.Name = SGInputSheet5Caption;
           SaveTableWS.ActiveWorksheet.Cells.Clear();
 
-          activeSheet = saveWB.Worksheets.Add();
+          saveWB.Worksheets.Add();
 
           activeSheet = saveWB.Worksheets[5];
-          SaveTableWS.ActiveSheet = (SpreadsheetGear.ISheet)activeSheet;
-          ((SpreadsheetGear.ISheet)activeSheet).Name = SGInputSheet6Caption;
+          SaveTableWS.ActiveSheet = activeSheet;
+          activeSheet.Name = SGInputSheet6Caption;
           SaveTableWS.ActiveWorksheet.Cells.Clear();
       }
       finally
