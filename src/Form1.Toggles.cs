@@ -63,7 +63,6 @@ namespace FARM
 		}
 
 		//Form1 overrides dispose to clean up the component list.
-		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing)
@@ -183,8 +182,7 @@ namespace FARM
 
 		private void ToggleFinfish(object sender, EventArgs e)
 		{
-			bool t = true;
-			if (this.UseIntertidalCulture != t)
+			if (!this.UseIntertidalCulture)
 			{
 				if (this.ShrimpModelState == 2)
 				{
@@ -285,8 +283,7 @@ namespace FARM
 
 		private void ToggleShrimp(object sender, EventArgs e)
 		{
-			bool t = true;
-			if (this.UseIntertidalCulture != t)
+			if (!this.UseIntertidalCulture)
 			{
 				if (this.FinfishModelState == 2)
 				{
@@ -600,11 +597,9 @@ namespace FARM
 
 		private void ShowShellfishInterfaceElements(bool state)
 		{
-			bool flag = state;
-
 			if (this.FarmGeography == 1)
 			{
-				this.GBCultureStructures.Visible = flag;
+				this.GBCultureStructures.Visible = state;
 			}
 			else
 			{
@@ -614,15 +609,15 @@ namespace FARM
 				}
 				
 			}
-			this.LBLSTR.Visible = flag;
-			this.LBLNTR.Visible = flag;
-			this.LBLZ0.Visible = flag;
-			this.LBLCultureHeight.Visible = flag;
-			this.NUDSTR.Visible = flag;
-			this.NUDNTR.Visible = flag;
-			this.NUDZ0.Visible = flag;
-			this.NUDCultureHeight.Visible = flag;
-			this.CBSeaweedFouling.Visible = flag;
+			this.LBLSTR.Visible = state;
+			this.LBLNTR.Visible = state;
+			this.LBLZ0.Visible = state;
+			this.LBLCultureHeight.Visible = state;
+			this.NUDSTR.Visible = state;
+			this.NUDNTR.Visible = state;
+			this.NUDZ0.Visible = state;
+			this.NUDCultureHeight.Visible = state;
+			this.CBSeaweedFouling.Visible = state;
 		}
 
 		private void UpdateSeedingDay(object sender, EventArgs e)
@@ -669,9 +664,7 @@ namespace FARM
 			}
 			DateTime date = dateTimePicker.Value;
 			int day = date.Day;
-			date = dateTimePicker.Value;
 			int month = date.Month;
-			date = dateTimePicker.Value;
 			int year = date.Year;
 			int leapFactor = 2;
 			if (year % 4 == 0 && year % 100 != 0 || year % 100 == 0 && year % 400 == 0)
@@ -681,41 +674,36 @@ namespace FARM
 			int dayOfYear = (month * 275 / 9 - leapFactor * ((month + 9) / 12) + day - 30);
 			if (object.ReferenceEquals(sender, this.DateTimePickerShellfish))
 			{
-				this.ShellfishStartTime = (int)(double)dayOfYear;
-				decimal value = (decimal)this.ShellfishStartTime;
-				this.NUDShellfishStart.Value = value;
+				this.ShellfishStartTime = dayOfYear;
+				this.NUDShellfishStart.Value = this.ShellfishStartTime;
 			}
 			else
 			{
 				if (object.ReferenceEquals(sender, this.DateTimePickerFinfish))
 				{
-					this.FinfishStartTime = (int)(double)dayOfYear;
-					decimal value = (decimal)this.FinfishStartTime;
-					this.NUDFinfishStart.Value = value;
+					this.FinfishStartTime = dayOfYear;
+					this.NUDFinfishStart.Value = this.FinfishStartTime;
 				}
 				else
 				{
 					if (object.ReferenceEquals(sender, this.DateTimePickerShrimp))
 					{
-						this.ShrimpStartTime = (int)(double)dayOfYear;
-						decimal value = (decimal)this.ShrimpStartTime;
-						this.NUDShrimpStart.Value = value;
+						this.ShrimpStartTime = dayOfYear;
+						this.NUDShrimpStart.Value = this.ShrimpStartTime;
 					}
 					else
 					{
 						if (object.ReferenceEquals(sender, this.DateTimePickerSeaweed))
 						{
-							this.SeaweedStartTime = (int)(double)dayOfYear;
-							decimal value = (decimal)this.SeaweedStartTime;
-							this.NUDSeaweedStart.Value = value;
+							this.SeaweedStartTime = dayOfYear;
+							this.NUDSeaweedStart.Value = this.SeaweedStartTime;
 						}
 						else
 						{
 							if (object.ReferenceEquals(sender, this.DateTimePickerDepositFeeder))
 							{
-								this.DepositFeederStartTime = (int)(double)dayOfYear;
-								decimal value = (decimal)this.DepositFeederStartTime;
-								this.NUDDepositFeederStart.Value = value;
+								this.DepositFeederStartTime = dayOfYear;
+								this.NUDDepositFeederStart.Value = this.DepositFeederStartTime;
 							}
 							
 						}
@@ -726,7 +714,7 @@ namespace FARM
 			dateTimePicker.Visible = false;
 		}
 
-		private unsafe void ShowDateTimePicker(object sender, EventArgs e)
+		private void ShowDateTimePicker(object sender, EventArgs e)
 		{
 			PictureBox pictureBox = null;
 			DateTimePicker dateTimePicker = null;
@@ -770,13 +758,10 @@ namespace FARM
 			}
 			pictureBox.Visible = false;
 			dateTimePicker.Visible = true;
-			int width = dateTimePicker.Width;
-			int x = width - 10;
-			int height = dateTimePicker.Height;
-			int y = height / 2;
+			int x = dateTimePicker.Width - 10;
+			int y = dateTimePicker.Height / 2;
 			int position = x + y * 65536;
-			IntPtr handle = dateTimePicker.Handle;
-			HWND__* hwnd = (HWND__*)handle.ToPointer();
+			IntPtr hwnd = dateTimePicker.Handle;
 
 			Module1.SendMessage(hwnd, 513u, 1u, position);
 			Module1.SendMessage(hwnd, 514u, 0u, position);
@@ -860,7 +845,7 @@ namespace FARM
 				{
 					this.RBUAAlways.Checked = false;
 					this.RBUANever.Checked = false;
-					this.AeratorOperation = (double)this.TBAir.Value;
+					this.AeratorOperation = this.TBAir.Value;
 				}
 				else
 				{
@@ -878,9 +863,7 @@ namespace FARM
 
 		private void TogglePrimaryProduction(object sender, EventArgs e)
 		{
-			bool t = true;
-			bool t2 = this.CBPrimaryProduction.Checked == t;
-			if (t2)
+			if (this.CBPrimaryProduction.Checked)
 			{
 				this.EnablePrimaryProduction = true;
 			}
@@ -892,9 +875,7 @@ namespace FARM
 
         private void ToggleDOGrowth(object sender, EventArgs e)
         {
-            bool t = true;
-            bool t2 = this.CBDOGrowth.Checked == t;
-            if (t2)
+            if (this.CBDOGrowth.Checked)
             {
                 this.EnableDOGrowthEffect = true;
             }
@@ -929,22 +910,17 @@ namespace FARM
 
 		private void BounceSplashScreen(object sender, EventArgs e)
 		{
-			bool flag = true;
 			if (BouncePosition != EndBounce)
 			{
-				if (this.WallBounce == flag)
+				if (this.WallBounce)
 				{
-					Point location = this.SplashScreenScroll.Location;
-					Point t = new Point(this.BouncePosition, location.Y);
-					this.SplashScreenScroll.Location = t;
+					this.SplashScreenScroll.Location = new Point(this.BouncePosition, this.SplashScreenScroll.Location.Y);
 					this.BouncePosition += this.BounceIncrement;
 					this.WallBounce = false;
 				}
 				else
 				{
-					Point location = this.SplashScreenScroll.Location;
-					Point t = new Point(this.EndBounce, location.Y);
-					this.SplashScreenScroll.Location = t;
+					this.SplashScreenScroll.Location = new Point(this.EndBounce, this.SplashScreenScroll.Location.Y);
 					this.WallBounce = true;
 				}
 				this.BounceTimer.Enabled = true;

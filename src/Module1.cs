@@ -4,21 +4,15 @@ using System.Windows.Forms;
 using FARM;
 #pragma warning disable 1591
 
-public struct HWND__
-{
-}
-
 static class Module1
 {
 	[STAThread]
 	internal static int Main(string[] args)
 	{
-		int exitCode = 0;
 		Application.EnableVisualStyles();
 		Application.SetCompatibleTextRenderingDefault(false);
-		Application.Run((Form)new Form1());
-		exitCode = 0;
-		return exitCode;
+		Application.Run(new Form1());
+		return 0;
 	}
 
 	// user32's GetAsyncKeyState, for the keys FARM asks about (Ctrl 17, Alt 18): bit 0x8000 while the key is down
@@ -29,12 +23,11 @@ static class Module1
 	}
 
 	// user32's SendMessage: the message goes to the control's own window procedure
-	internal static unsafe int SendMessage(HWND__* hWnd, uint Msg, uint wParam, int lParam)
+	internal static int SendMessage(IntPtr hWnd, uint Msg, uint wParam, int lParam)
 	{
-		IntPtr handle = new IntPtr(hWnd);
-		Control control = Control.FromHandle(handle);
+		Control control = Control.FromHandle(hWnd);
 		if (control == null) return 0;
-		object[] args = { Message.Create(handle, (int)Msg, new IntPtr(wParam), new IntPtr(lParam)) };
+		object[] args = { Message.Create(hWnd, (int)Msg, new IntPtr(wParam), new IntPtr(lParam)) };
 		typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, args);
 		return ((Message)args[0]).Result.ToInt32();
 	}
