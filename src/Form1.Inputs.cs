@@ -14,20 +14,17 @@ namespace FARM
         #region Copy worksheets between different workbooks
         private void CopySaveTableToVirtualWS()
         {
-            IWorkbookSet wbSet = null;
             IWorkbook wb = null;
             IWorkbook vwb = null;
 
             IWorksheet ws = null;
             IWorksheet vws = null;
 
-            IRange rg = null;
             int i;
 
             SaveTableWS.GetLock();
             try
             {
-                wbSet = SaveTableWS.ActiveWorkbookSet;
                 wb = SaveTableWS.ActiveWorkbook;
                 VirtualInputWS.GetLock();
                 try
@@ -42,9 +39,7 @@ namespace FARM
                         ws = wb.Worksheets[i];
                         SaveTableWS.ActiveSheet = ws;
                         vws.Name = ws.Name;
-                        rg = ws.Cells;
-
-                        rg.Copy(vws.Cells);
+                        ws.Cells.Copy(vws.Cells);
                     }
 
                 }
@@ -63,20 +58,17 @@ namespace FARM
 
         private void CopyVirtualWSToSaveTable()
         {
-            IWorkbookSet wbSet = null;
             IWorkbook wb = null;
             IWorkbook vwb = null;
 
             IWorksheet ws = null;
             IWorksheet vws = null;
 
-            IRange rg = null;
             int i;
 
             SaveTableWS.GetLock();
             try
             {
-                wbSet = SaveTableWS.ActiveWorkbookSet;
                 wb = SaveTableWS.ActiveWorkbook;
                 VirtualInputWS.GetLock();
                 try
@@ -91,9 +83,7 @@ namespace FARM
                         ws = wb.Worksheets[i];
                         SaveTableWS.ActiveSheet = ws;
                         vws.Name = ws.Name;
-                        rg = vws.Cells;
-
-                        rg.Copy(ws.Cells);
+                        vws.Cells.Copy(ws.Cells);
                     }
 
                 }
@@ -118,21 +108,14 @@ namespace FARM
             IWorkbook iwb = null;
             IWorkbook viwb = null;
 
-            IRange srg = null;
-
-            int i = 0;
-
-            i = ASheet;
             InputWS.GetLock();
             VirtualInputWS.GetLock();
             try
             {
                 iwb = InputWS.ActiveWorkbook;
-                iws = iwb.ActiveWorksheet;
-
                 viwb = VirtualInputWS.ActiveWorkbook;
 
-                if (i == 0)
+                if (ASheet == 0)
                 {
                     viws = viwb.Worksheets[0];
                     VirtualInputWS.ActiveSheet = viws;
@@ -142,7 +125,7 @@ namespace FARM
                 }
                 else
                 {
-                    viws = viwb.Worksheets[i];
+                    viws = viwb.Worksheets[ASheet];
                     VirtualInputWS.ActiveSheet = viws;
 
                     iws = iwb.Worksheets[1];
@@ -150,9 +133,8 @@ namespace FARM
                 }
                 iws.Cells.Clear();
 
-                srg = viws.Cells;
                 iws.Name = viws.Name;
-                srg.Copy(iws.Cells);
+                viws.Cells.Copy(iws.Cells);
                 iws.Cells["A:Z"].Columns.AutoFit();
 
                 iws = iwb.Worksheets[0];
@@ -194,9 +176,9 @@ namespace FARM
                 LatDeg = (Int32)NUDLatDeg.Value;
                 CalculateLatitude();
 
-                double llimit = 70.0;
+                double highLatitudeLimit = 70.0;
 
-                if (LatDeg >= llimit)
+                if (LatDeg >= highLatitudeLimit)
                 {
                     NUDLatDeg.ForeColor = System.Drawing.Color.Red;
                     NUDLatMin.ForeColor = System.Drawing.Color.Red;
@@ -554,8 +536,7 @@ namespace FARM
             wv.GetLock();
             try
             {
-                IWorkbook wb = wv.ActiveWorkbook;
-                wb.SaveAs(saveOutputsDialog.FileName, SpreadsheetGear.FileFormat.OpenXMLWorkbook);
+                wv.ActiveWorkbook.SaveAs(saveOutputsDialog.FileName, SpreadsheetGear.FileFormat.OpenXMLWorkbook);
             }
             finally
             {
