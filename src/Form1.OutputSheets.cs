@@ -15,18 +15,17 @@ namespace FARM
 
         private void CalculateIMTAPeriods() // calculates the overall periods for which the system will run
         {
-            bool stateSet = true;
-            int calculatedStartTime, calculatedRunTime;
+            int calculatedStartTime, calculatedEndTime;
 
             calculatedStartTime = -9999;
-            calculatedRunTime = -9999;
+            calculatedEndTime = -9999;
 
             bool calculationStarted = false;
 
             if (ShellfishModelState != 0) //0 is off, 1 is on, so this will run if it is on
             {
                 calculatedStartTime = ShellfishStartTime;
-                calculatedRunTime = ShellfishRunTime + ShellfishStartTime;
+                calculatedEndTime = ShellfishRunTime + ShellfishStartTime;
 
                 calculationStarted = true;
             }
@@ -41,16 +40,16 @@ namespace FARM
                         calculatedStartTime = FinfishStartTime;
                     }
 
-                    if (FinfishRunTime + FinfishStartTime > calculatedRunTime)
+                    if (FinfishRunTime + FinfishStartTime > calculatedEndTime)
                     {
-                        calculatedRunTime = FinfishRunTime + FinfishStartTime;
+                        calculatedEndTime = FinfishRunTime + FinfishStartTime;
                     }
 
                 }
                 else
                 {
                     calculatedStartTime = FinfishStartTime;
-                    calculatedRunTime = FinfishRunTime + calculatedStartTime;
+                    calculatedEndTime = FinfishRunTime + calculatedStartTime;
 
                     calculationStarted = true;
                 }
@@ -60,23 +59,23 @@ namespace FARM
             if (ShrimpModelState != 0) //0 is off, 1 is on, so this will run if it is on
             {
 
-                if (calculationStarted == stateSet)
+                if (calculationStarted == true)
                 {
                     if (calculatedStartTime > ShrimpStartTime)
                     {
                         calculatedStartTime = ShrimpStartTime;
                     }
 
-                    if (ShrimpRunTime + ShrimpStartTime > calculatedRunTime)
+                    if (ShrimpRunTime + ShrimpStartTime > calculatedEndTime)
                     {
-                        calculatedRunTime = ShrimpRunTime + ShrimpStartTime;
+                        calculatedEndTime = ShrimpRunTime + ShrimpStartTime;
                     }
 
                 }
                 else
                 {
                     calculatedStartTime = ShrimpStartTime;
-                    calculatedRunTime = ShrimpRunTime + calculatedStartTime;
+                    calculatedEndTime = ShrimpRunTime + calculatedStartTime;
 
                     calculationStarted = true;
                 }
@@ -86,23 +85,23 @@ namespace FARM
             if (SeaweedModelState != 0) //0 is off, 1 is on, so this will run if it is on
             {
 
-                if (calculationStarted == stateSet)
+                if (calculationStarted == true)
                 {
                     if (calculatedStartTime > SeaweedStartTime)
                     {
                         calculatedStartTime = SeaweedStartTime;
                     }
 
-                    if (SeaweedRunTime + SeaweedStartTime > calculatedRunTime)
+                    if (SeaweedRunTime + SeaweedStartTime > calculatedEndTime)
                     {
-                        calculatedRunTime = SeaweedRunTime + SeaweedStartTime;
+                        calculatedEndTime = SeaweedRunTime + SeaweedStartTime;
                     }
 
                 }
                 else
                 {
                     calculatedStartTime = SeaweedStartTime;
-                    calculatedRunTime = SeaweedRunTime + calculatedStartTime;
+                    calculatedEndTime = SeaweedRunTime + calculatedStartTime;
 
                     calculationStarted = true;
                 }
@@ -112,30 +111,30 @@ namespace FARM
             if (DepositFeederModelState != 0) //0 is off, 1 is on, so this will run if it is on
             {
 
-                if (calculationStarted == stateSet)
+                if (calculationStarted == true)
                 {
                     if (calculatedStartTime > DepositFeederStartTime)
                     {
                         calculatedStartTime = DepositFeederStartTime;
                     }
 
-                    if (DepositFeederRunTime + DepositFeederStartTime > calculatedRunTime)
+                    if (DepositFeederRunTime + DepositFeederStartTime > calculatedEndTime)
                     {
-                        calculatedRunTime = DepositFeederRunTime + DepositFeederStartTime;
+                        calculatedEndTime = DepositFeederRunTime + DepositFeederStartTime;
                     }
 
                 }
                 else
                 {
                     calculatedStartTime = DepositFeederStartTime;
-                    calculatedRunTime = DepositFeederRunTime + calculatedStartTime;
+                    calculatedEndTime = DepositFeederRunTime + calculatedStartTime;
 
                     calculationStarted = true;
                 }
 
             }
 
-            RunTime = calculatedRunTime - calculatedStartTime;
+            RunTime = calculatedEndTime - calculatedStartTime;
             StartTime = calculatedStartTime; // these calculated times are so that the system will run at the earliest time of any model and end at the latest time of any model thus covering the whole time-range of all models selected. Each run also calculates offsets for output tables to write in the proper cells
 
             ShrimpRowOffset = ShrimpStartTime - StartTime;
@@ -160,15 +159,14 @@ namespace FARM
                 Workbooksg = ShellfishOutputWS.ActiveWorkbook;
 
                 //make sure workbook has no additional worksheets by removing all but the first default sheet
-                int numberofSheets = Workbooksg.Worksheets.Count;
-                for (i = numberofSheets - 1; i > 0; i--)
+                for (i = Workbooksg.Worksheets.Count - 1; i > 0; i--)
                 {
-                    ((SpreadsheetGear.ISheet)Workbooksg.Worksheets[i]).Delete();
+                    Workbooksg.Worksheets[i].Delete();
                 }
 
                 //change default sheet name
                 Worksheetsg = Workbooksg.Worksheets[0];
-                ((SpreadsheetGear.ISheet)Worksheetsg).Name = SGOutputSheet1Caption;
+                Worksheetsg.Name = SGOutputSheet1Caption;
 
 
                 //create unique sheets - START at second sheet (first is default)
@@ -177,7 +175,7 @@ namespace FARM
                     //add worksheets based on box number
                     Worksheetsg = Workbooksg.Worksheets.Add(); //this adds a sheet for each box
 
-                    ((SpreadsheetGear.ISheet)Worksheetsg).Name = ShellfishSpeciesSheetName + " (" + SGBoxCaption + " " + Convert.ToString(j) + ')';
+                    Worksheetsg.Name = ShellfishSpeciesSheetName + " (" + SGBoxCaption + " " + Convert.ToString(j) + ')';
                 }
             }
             finally
@@ -189,12 +187,9 @@ namespace FARM
         private void WriteShellfishOutputHeaders()
         // puts labels on each worksheet in output workbook being written to
         {
-            bool stateSet = true;
             SpreadsheetGear.IRange CellInSG = null;
             int i;
-            SpreadsheetGear.IWorksheet ss;
             SpreadsheetGear.IWorkbook wbs = null;
-            ss = null;
 
             CellInSG = null;
 
@@ -213,8 +208,7 @@ namespace FARM
                 wbs = ShellfishOutputWS.ActiveWorkbook;
                 for (i = FirstOutputSheet; i < (NumberOfBoxes + FirstOutputSheet); i++)
                 {
-                    ss = wbs.Worksheets[i];
-                    ShellfishOutputWS.ActiveSheet = (ISheet)ss;
+                    ShellfishOutputWS.ActiveSheet = wbs.Worksheets[i];
 
                     ShellfishOutputWS.ActiveWorksheet.Cells.Clear();
 
@@ -247,7 +241,7 @@ namespace FARM
                     CellInSG = ShellfishOutputWS.ActiveWorksheet.Cells["I1"];
                     CellInSG.Value = SGDINCaption;
 
-                    if (UseSeaweedFouling == stateSet) // Only add seaweed column when seaweed fouling on shellfish is modelled.
+                    if (UseSeaweedFouling) // Only add seaweed column when seaweed fouling on shellfish is modelled.
                     {
                         CellInSG = ShellfishOutputWS.ActiveWorksheet.Cells["J1"];
                         CellInSG.Value = SGSeaweedFoulingCaption;
@@ -278,7 +272,7 @@ namespace FARM
                     CellInSG = ShellfishOutputWS.ActiveWorksheet.Cells["I2"];
                     CellInSG.Value = "(umol L-1)";
 
-                    if (UseSeaweedFouling == stateSet) // Only add seaweed column when seaweed fouling on shellfish is modelled.
+                    if (UseSeaweedFouling) // Only add seaweed column when seaweed fouling on shellfish is modelled.
                     {
                         CellInSG = ShellfishOutputWS.ActiveWorksheet.Cells["J2"];
                         CellInSG.Value = "(g DW m-2)";
@@ -314,15 +308,14 @@ namespace FARM
                 Workbooksg = FinfishOutputWS.ActiveWorkbook;
 
                 //make sure workbook has no additional worksheets by removing all but the first default sheet
-                int numberofSheets = Workbooksg.Worksheets.Count;
-                for (i = numberofSheets - 1; i > 0; i--)
+                for (i = Workbooksg.Worksheets.Count - 1; i > 0; i--)
                 {
-                    ((SpreadsheetGear.ISheet)Workbooksg.Worksheets[i]).Delete();
+                    Workbooksg.Worksheets[i].Delete();
                 }
 
                 //change default sheet name
                 Worksheetsg = Workbooksg.Worksheets[0];
-                ((SpreadsheetGear.ISheet)Worksheetsg).Name = SGOutputSheet1Caption;
+                Worksheetsg.Name = SGOutputSheet1Caption;
 
 
                 //create unique sheets - START at second sheet (first is default)
@@ -331,7 +324,7 @@ namespace FARM
                     //add worksheets based on box number
                     Worksheetsg = Workbooksg.Worksheets.Add(); //this adds a sheet for each box
 
-                    ((SpreadsheetGear.ISheet)Worksheetsg).Name = FinfishSpeciesSheetName + " (" + SGBoxCaption + " " + Convert.ToString(j) + ')';
+                    Worksheetsg.Name = FinfishSpeciesSheetName + " (" + SGBoxCaption + " " + Convert.ToString(j) + ')';
                 }
             }
             finally
@@ -345,9 +338,7 @@ namespace FARM
         {
             SpreadsheetGear.IRange CellInSG = null;
             int i;
-            SpreadsheetGear.IWorksheet ss;
             SpreadsheetGear.IWorkbook wbs = null;
-            ss = null;
 
             CellInSG = null;
 
@@ -366,8 +357,7 @@ namespace FARM
                 wbs = FinfishOutputWS.ActiveWorkbook;
                 for (i = FirstOutputSheet; i < (NumberOfBoxes + FirstOutputSheet); i++)
                 {
-                    ss = wbs.Worksheets[i];
-                    FinfishOutputWS.ActiveSheet = (ISheet)ss;
+                    FinfishOutputWS.ActiveSheet = wbs.Worksheets[i];
 
                     FinfishOutputWS.ActiveWorksheet.Cells.Clear();
 
@@ -496,15 +486,14 @@ namespace FARM
                 Workbooksg = ShrimpOutputWS.ActiveWorkbook;
 
                 //make sure workbook has no additional worksheets by removing all but the first default sheet
-                int numberofSheets = Workbooksg.Worksheets.Count;
-                for (i = numberofSheets - 1; i > 0; i--)
+                for (i = Workbooksg.Worksheets.Count - 1; i > 0; i--)
                 {
-                    ((SpreadsheetGear.ISheet)Workbooksg.Worksheets[i]).Delete();
+                    Workbooksg.Worksheets[i].Delete();
                 }
 
                 //change default sheet name
                 Worksheetsg = Workbooksg.Worksheets[0];
-                ((SpreadsheetGear.ISheet)Worksheetsg).Name = SGOutputSheet1Caption;
+                Worksheetsg.Name = SGOutputSheet1Caption;
 
 
                 //create unique sheets - START at second sheet (first is default)
@@ -513,7 +502,7 @@ namespace FARM
                     //add worksheets based on box number
                     Worksheetsg = Workbooksg.Worksheets.Add(); //this adds a sheet for each box
 
-                    ((SpreadsheetGear.ISheet)Worksheetsg).Name = ShrimpSpeciesSheetName + " (" + SGBoxCaption + " " + Convert.ToString(j) + ')';
+                    Worksheetsg.Name = ShrimpSpeciesSheetName + " (" + SGBoxCaption + " " + Convert.ToString(j) + ')';
                 }
             }
             finally
@@ -527,9 +516,7 @@ namespace FARM
         {
             SpreadsheetGear.IRange CellInSG = null;
             int i;
-            SpreadsheetGear.IWorksheet ss;
             SpreadsheetGear.IWorkbook wbs = null;
-            ss = null;
 
             CellInSG = null;
 
@@ -548,8 +535,7 @@ namespace FARM
                 wbs = ShrimpOutputWS.ActiveWorkbook;
                 for (i = FirstOutputSheet; i < (NumberOfBoxes + FirstOutputSheet); i++)
                 {
-                    ss = wbs.Worksheets[i];
-                    ShrimpOutputWS.ActiveSheet = (ISheet)ss;
+                    ShrimpOutputWS.ActiveSheet = wbs.Worksheets[i];
 
                     ShrimpOutputWS.ActiveWorksheet.Cells.Clear();
 
@@ -671,15 +657,14 @@ namespace FARM
                 Workbooksg = SeaweedOutputWS.ActiveWorkbook;
 
                 //make sure workbook has no additional worksheets by removing all but the first default sheet
-                int numberofSheets = Workbooksg.Worksheets.Count;
-                for (i = numberofSheets - 1; i > 0; i--)
+                for (i = Workbooksg.Worksheets.Count - 1; i > 0; i--)
                 {
-                    ((SpreadsheetGear.ISheet)Workbooksg.Worksheets[i]).Delete();
+                    Workbooksg.Worksheets[i].Delete();
                 }
 
                 //change default sheet name
                 Worksheetsg = Workbooksg.Worksheets[0];
-                ((SpreadsheetGear.ISheet)Worksheetsg).Name = SGOutputSheet1Caption;
+                Worksheetsg.Name = SGOutputSheet1Caption;
 
 
                 //create unique sheets - START at second sheet (first is default)
@@ -688,7 +673,7 @@ namespace FARM
                     //add worksheets based on box number
                     Worksheetsg = Workbooksg.Worksheets.Add(); //this adds a sheet for each box
 
-                    ((SpreadsheetGear.ISheet)Worksheetsg).Name = SeaweedSpeciesSheetName + " (" + SGBoxCaption + " " + Convert.ToString(j) + ')';
+                    Worksheetsg.Name = SeaweedSpeciesSheetName + " (" + SGBoxCaption + " " + Convert.ToString(j) + ')';
                 }
             }
             finally
@@ -702,9 +687,7 @@ namespace FARM
         {
             SpreadsheetGear.IRange CellInSG = null;
             int i;
-            SpreadsheetGear.IWorksheet ss;
             SpreadsheetGear.IWorkbook wbs = null;
-            ss = null;
 
             CellInSG = null;
 
@@ -723,8 +706,7 @@ namespace FARM
                 wbs = SeaweedOutputWS.ActiveWorkbook;
                 for (i = FirstOutputSheet; i < (NumberOfBoxes + FirstOutputSheet); i++)
                 {
-                    ss = wbs.Worksheets[i];
-                    SeaweedOutputWS.ActiveSheet = (ISheet)ss;
+                    SeaweedOutputWS.ActiveSheet = wbs.Worksheets[i];
 
                     SeaweedOutputWS.ActiveWorksheet.Cells.Clear();
 
@@ -829,15 +811,14 @@ namespace FARM
                 Workbooksg = DepositFeederOutputWS.ActiveWorkbook;
 
                 //make sure workbook has no additional worksheets by removing all but the first default sheet
-                int numberofSheets = Workbooksg.Worksheets.Count;
-                for (i = numberofSheets - 1; i > 0; i--)
+                for (i = Workbooksg.Worksheets.Count - 1; i > 0; i--)
                 {
-                    ((SpreadsheetGear.ISheet)Workbooksg.Worksheets[i]).Delete();
+                    Workbooksg.Worksheets[i].Delete();
                 }
 
                 //change default sheet name
                 Worksheetsg = Workbooksg.Worksheets[0];
-                ((SpreadsheetGear.ISheet)Worksheetsg).Name = SGOutputSheet1Caption;
+                Worksheetsg.Name = SGOutputSheet1Caption;
 
 
                 //create unique sheets - START at second sheet (first is default)
@@ -846,7 +827,7 @@ namespace FARM
                     //add worksheets based on box number
                     Worksheetsg = Workbooksg.Worksheets.Add(); //this adds a sheet for each box
 
-                    ((SpreadsheetGear.ISheet)Worksheetsg).Name = DepositFeederSpeciesSheetName + " (" + SGBoxCaption + " " + Convert.ToString(j) + ')';
+                    Worksheetsg.Name = DepositFeederSpeciesSheetName + " (" + SGBoxCaption + " " + Convert.ToString(j) + ')';
                 }
             }
             finally
