@@ -10,11 +10,9 @@ namespace FARM
 {
     public partial class Form1 : System.Windows.Forms.Form
     {
-        private void FillSummaryASSETSCaptions(SpreadsheetGear.Windows.Forms.WorkbookView Sender)
+        private void FillSummaryASSETSCaptions(SpreadsheetGear.Windows.Forms.WorkbookView ws)
         {
             SpreadsheetGear.IRange rng = null;
-            SpreadsheetGear.Windows.Forms.WorkbookView ws = null;
-            ws = Sender;
             rng = ws.ActiveWorksheet.Cells["B1"];
             rng.Value = SGInflowCaption;
 
@@ -38,11 +36,9 @@ namespace FARM
             rng = ws.ActiveWorksheet.Cells["A6"];
         }
 
-        private void FillSummaryBiodepositionCaptions(SpreadsheetGear.Windows.Forms.WorkbookView Sender)
+        private void FillSummaryBiodepositionCaptions(SpreadsheetGear.Windows.Forms.WorkbookView ws)
         {
             SpreadsheetGear.IRange rng = null;
-            SpreadsheetGear.Windows.Forms.WorkbookView ws = null;
-            ws = Sender;
             rng = ws.ActiveWorksheet.Cells["A1"];
             rng.Value = SGSummarySheet3Caption;
 
@@ -125,9 +121,9 @@ namespace FARM
                 for (int i = wb.Worksheets.Count - 1; i > 0; i += -1)
                     wb.Worksheets[i].Delete();
 
-                ws = (SpreadsheetGear.IWorksheet)wb.Worksheets[0];
+                ws = wb.Worksheets[0];
                 ws.Name = SGSummarySheet1Caption;
-                ShellfishSummaryWS.ActiveSheet = (SpreadsheetGear.ISheet)ws;
+                ShellfishSummaryWS.ActiveSheet = ws;
                 ShellfishSummaryWS.ActiveWorksheet.Cells.Clear();
 
                 rng = ShellfishSummaryWS.ActiveWorksheet.Cells["A1"];
@@ -230,18 +226,18 @@ namespace FARM
                 ShellfishSummaryWS.ActiveWorksheet.WindowInfo.FreezePanes = true;
 
                 // ASSETS summary page
-                ws = wb.Worksheets.Add();
-                ws = (SpreadsheetGear.IWorksheet)wb.Worksheets[1];
-                ShellfishSummaryWS.ActiveSheet = (SpreadsheetGear.ISheet)ws;
+                wb.Worksheets.Add();
+                ws = wb.Worksheets[1];
+                ShellfishSummaryWS.ActiveSheet = ws;
                 ws.Name = SGSummarySheet2Caption;
                 ShellfishSummaryWS.ActiveWorksheet.Cells.Clear();
                 FillSummaryASSETSCaptions(ShellfishSummaryWS);
                 ShellfishSummaryWS.ActiveWorksheet.Cells["A:D"].Columns.AutoFit();
 
                 // Biodeposition summary page
-                ws = wb.Worksheets.Add();
-                ws = (SpreadsheetGear.IWorksheet)wb.Worksheets[2];
-                ShellfishSummaryWS.ActiveSheet = (SpreadsheetGear.ISheet)ws;
+                wb.Worksheets.Add();
+                ws = wb.Worksheets[2];
+                ShellfishSummaryWS.ActiveSheet = ws;
                 ws.Name = SGSummarySheet3Caption;
                 ShellfishSummaryWS.ActiveWorksheet.Cells.Clear();
                 FillSummaryBiodepositionCaptions(ShellfishSummaryWS);
@@ -249,8 +245,8 @@ namespace FARM
                 ShellfishSummaryWS.ActiveWorksheet.WindowInfo.SplitRows = 1;
                 ShellfishSummaryWS.ActiveWorksheet.WindowInfo.FreezePanes = true;
 
-                ws = (SpreadsheetGear.IWorksheet)wb.Worksheets[0];
-                ShellfishSummaryWS.ActiveSheet = (SpreadsheetGear.ISheet)ws;
+                ws = wb.Worksheets[0];
+                ShellfishSummaryWS.ActiveSheet = ws;
 
 
 
@@ -297,9 +293,9 @@ namespace FARM
                     wb.Worksheets[i].Delete();
 
                 // Production and Economic Results page
-                ws = (SpreadsheetGear.IWorksheet)wb.Worksheets[0];
+                ws = wb.Worksheets[0];
                 ws.Name = SGSummarySheet1Caption;
-                FinfishSummaryWS.ActiveSheet = (SpreadsheetGear.ISheet)ws;
+                FinfishSummaryWS.ActiveSheet = ws;
                 FinfishSummaryWS.ActiveWorksheet.Cells.Clear();
 
                 rng = FinfishSummaryWS.ActiveWorksheet.Cells["A1"];
@@ -436,18 +432,18 @@ namespace FARM
                 FinfishSummaryWS.ActiveWorksheet.WindowInfo.FreezePanes = true;
 
                 // ASSETS summary page
-                ws = wb.Worksheets.Add();
-                ws = (SpreadsheetGear.IWorksheet)wb.Worksheets[1];
-                FinfishSummaryWS.ActiveSheet = (SpreadsheetGear.ISheet)ws;
+                wb.Worksheets.Add();
+                ws = wb.Worksheets[1];
+                FinfishSummaryWS.ActiveSheet = ws;
                 ws.Name = SGSummarySheet2Caption;
                 FinfishSummaryWS.ActiveWorksheet.Cells.Clear();
                 FillSummaryASSETSCaptions(FinfishSummaryWS);
                 FinfishSummaryWS.ActiveWorksheet.Cells["A:D"].Columns.AutoFit();
 
                 // Biodeposition summary page
-                ws = wb.Worksheets.Add();
-                ws = (SpreadsheetGear.IWorksheet)wb.Worksheets[2];
-                FinfishSummaryWS.ActiveSheet = (SpreadsheetGear.ISheet)ws;
+                wb.Worksheets.Add();
+                ws = wb.Worksheets[2];
+                FinfishSummaryWS.ActiveSheet = ws;
                 ws.Name = SGSummarySheet3Caption;
                 FinfishSummaryWS.ActiveWorksheet.Cells.Clear();
                 FillSummaryBiodepositionCaptions(FinfishSummaryWS);
@@ -455,8 +451,8 @@ namespace FARM
                 FinfishSummaryWS.ActiveWorksheet.WindowInfo.SplitRows = 1;
                 FinfishSummaryWS.ActiveWorksheet.WindowInfo.FreezePanes = true;
 
-                ws = (SpreadsheetGear.IWorksheet)wb.Worksheets[0];
-                FinfishSummaryWS.ActiveSheet = (SpreadsheetGear.ISheet)ws;
+                ws = wb.Worksheets[0];
+                FinfishSummaryWS.ActiveSheet = ws;
 
 
 
@@ -502,9 +498,9 @@ namespace FARM
                 for (int i = wb.Worksheets.Count - 1; i > 0; i += -1)
                     wb.Worksheets[i].Delete();
 
-                ws = (SpreadsheetGear.IWorksheet)wb.Worksheets[0];
+                ws = wb.Worksheets[0];
                 ws.Name = SGSummarySheet1Caption;
-                ShrimpSummaryWS.ActiveSheet = (SpreadsheetGear.ISheet)ws;
+                ShrimpSummaryWS.ActiveSheet = ws;
                 ShrimpSummaryWS.ActiveWorksheet.Cells.Clear();
 
                 rng = ShrimpSummaryWS.ActiveWorksheet.Cells["A1"];
@@ -641,18 +637,18 @@ namespace FARM
                 ShrimpSummaryWS.ActiveWorksheet.WindowInfo.FreezePanes = true;
 
                 // ASSETS summary page
-                ws = wb.Worksheets.Add();
-                ws = (SpreadsheetGear.IWorksheet)wb.Worksheets[1];
-                ShrimpSummaryWS.ActiveSheet = (SpreadsheetGear.ISheet)ws;
+                wb.Worksheets.Add();
+                ws = wb.Worksheets[1];
+                ShrimpSummaryWS.ActiveSheet = ws;
                 ws.Name = SGSummarySheet2Caption;
                 ShrimpSummaryWS.ActiveWorksheet.Cells.Clear();
                 FillSummaryASSETSCaptions(ShrimpSummaryWS);
                 ShrimpSummaryWS.ActiveWorksheet.Cells["A:D"].Columns.AutoFit();
 
                 // Biodeposition summary page
-                ws = wb.Worksheets.Add();
-                ws = (SpreadsheetGear.IWorksheet)wb.Worksheets[2];
-                ShrimpSummaryWS.ActiveSheet = (SpreadsheetGear.ISheet)ws;
+                wb.Worksheets.Add();
+                ws = wb.Worksheets[2];
+                ShrimpSummaryWS.ActiveSheet = ws;
                 ws.Name = SGSummarySheet3Caption;
                 ShrimpSummaryWS.ActiveWorksheet.Cells.Clear();
                 FillSummaryBiodepositionCaptions(ShrimpSummaryWS);
@@ -660,8 +656,8 @@ namespace FARM
                 ShrimpSummaryWS.ActiveWorksheet.WindowInfo.SplitRows = 1;
                 ShrimpSummaryWS.ActiveWorksheet.WindowInfo.FreezePanes = true;
 
-                ws = (SpreadsheetGear.IWorksheet)wb.Worksheets[0];
-                ShrimpSummaryWS.ActiveSheet = (SpreadsheetGear.ISheet)ws;
+                ws = wb.Worksheets[0];
+                ShrimpSummaryWS.ActiveSheet = ws;
 
 
 
