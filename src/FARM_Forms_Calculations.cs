@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using SpreadsheetGear;
 using Microsoft.VisualC;
@@ -28,8 +27,7 @@ namespace FARM
             {
                 aWorkbook = SeaweedSummaryWS.ActiveWorkbook;
 
-                int nw = aWorkbook.Worksheets.Count;
-                for (int i = nw - 1; i > 0; i--)
+                for (int i = aWorkbook.Worksheets.Count - 1; i > 0; i--)
                 {
                     aWorkbook.Worksheets[i].Delete();
                 }
@@ -109,7 +107,7 @@ namespace FARM
                 {
                     aRange = SeaweedSummaryWS.ActiveWorksheet.Cells[i, 0];
                     aRange.Value = i - 1;
-                } //1
+                }
 
                 aRange = SeaweedSummaryWS.ActiveWorksheet.Cells[NumberOfBoxes + 2, 0];
                 aRange.Value = "Total";
@@ -118,7 +116,7 @@ namespace FARM
                 SeaweedSummaryWS.ActiveWorksheet.WindowInfo.FreezePanes = true;
                 // **************************************************************
 
-                aWorksheet = aWorkbook.Worksheets.Add();
+                aWorkbook.Worksheets.Add();
 
                 aWorksheet = aWorkbook.Worksheets[1];
                 SeaweedSummaryWS.ActiveSheet = aWorksheet;
@@ -167,8 +165,7 @@ namespace FARM
             {
                 aWorkbook = DepositFeederSummaryWS.ActiveWorkbook;
 
-                int nw = aWorkbook.Worksheets.Count;
-                for (int i = nw - 1; i > 0; i--)
+                for (int i = aWorkbook.Worksheets.Count - 1; i > 0; i--)
                 {
                     aWorkbook.Worksheets[i].Delete();
                 }
@@ -251,7 +248,7 @@ namespace FARM
                 {
                     aRange = DepositFeederSummaryWS.ActiveWorksheet.Cells[i, 0];
                     aRange.Value = i - 1;
-                } //1
+                }
 
                 aRange = DepositFeederSummaryWS.ActiveWorksheet.Cells[NumberOfBoxes + 2, 0];
                 aRange.Value = "Total";
@@ -260,7 +257,7 @@ namespace FARM
                 DepositFeederSummaryWS.ActiveWorksheet.WindowInfo.FreezePanes = true;
                 // **************************************************************
 
-                aWorksheet = aWorkbook.Worksheets.Add();
+                aWorkbook.Worksheets.Add();
 
                 aWorksheet = aWorkbook.Worksheets[1];
                 DepositFeederSummaryWS.ActiveSheet = aWorksheet;
@@ -348,7 +345,7 @@ namespace FARM
                 DepositFeederMassBalanceScreen.Visible = true;
             }
         }
-#region Main form resize
+#region Tabs
         //************************************************************
         private void ManageTabs()
         {
@@ -469,10 +466,9 @@ namespace FARM
         //************************************************************
         //************************************************************
     #region Shellfish species
-        private unsafe void DefineShellfishSpecies(object sender, EventArgs e)
+        private void DefineShellfishSpecies(object sender, EventArgs e)
         {
             double AWeight = 0;
-            bool AFlag = true;
             string ACBHintName = null;
             ShellfishSpeciesItemIndex = -9999;
 
@@ -483,12 +479,11 @@ namespace FARM
             }
             else
             {
-                object ACBModelName = CBShellfishSpecies.SelectedItem;
-                string ACBNameRee = ACBModelName.ToString();
+                string ACBItemName = CBShellfishSpecies.SelectedItem.ToString();
 
                 for (int i = 0; i < MaxShellfishModelNames; i++)
                 {
-                    if (ACBNameRee == CLIFARMShellfishModelArray[i].CBModelName)
+                    if (ACBItemName == CLIFARMShellfishModelArray[i].CBModelName)
                     {
                         ShellfishSpeciesItemIndex = i;
 
@@ -540,7 +535,7 @@ namespace FARM
                     //******************************
                 }
 
-                if (CBIntertidal.Enabled == AFlag)
+                if (CBIntertidal.Enabled)
                 {
                     ToggleAllIntertidalBoxes(CBIntertidal.Checked);
                 }
@@ -551,8 +546,7 @@ namespace FARM
 
                 GenericToolTip.SetToolTip(CBShellfishSpecies, ACBHintName);
 
-                decimal ADecimal = (decimal)AWeight;
-                NUDShellfishHarvestWeight.Value = ADecimal;
+                NUDShellfishHarvestWeight.Value = (decimal)AWeight;
                 ShellfishHarvestWeight = AWeight;
                 ShellfishOutputWS.GetLock();
 
@@ -586,12 +580,11 @@ namespace FARM
             }
             else
             {
-                object ACBModelName = CBFinfishSpecies.SelectedItem;
-                string ACBNameRee = ACBModelName.ToString();
+                string ACBItemName = CBFinfishSpecies.SelectedItem.ToString();
 
                 for (int i = 0; i < MaxFinfishModelNames; i++)
                 {
-                    if (ACBNameRee == CLIFARMFinfishModelArray[i].CBModelName)
+                    if (ACBItemName == CLIFARMFinfishModelArray[i].CBModelName)
                     {
                         FinfishSpeciesItemIndex = i;
 
@@ -606,8 +599,7 @@ namespace FARM
 
                 GenericToolTip.SetToolTip(CBFinfishSpecies, ACBHintName);
 
-                decimal ADecimal = (decimal)AWeight;
-                NUDFinfishHarvestWeight.Value = ADecimal;
+                NUDFinfishHarvestWeight.Value = (decimal)AWeight;
                 FinfishHarvestWeight = AWeight;
                 FinfishOutputWS.GetLock();
 
@@ -625,7 +617,7 @@ namespace FARM
             }
         }
 
-        private unsafe void DefineShrimpSpecies(object sender, EventArgs e)
+        private void DefineShrimpSpecies(object sender, EventArgs e)
         {
             double AWeight = 0;
             string ACBHintName = null;
@@ -638,11 +630,10 @@ namespace FARM
             }
             else
             {
-                object ACBModelName = CBShrimpSpecies.SelectedItem;
-                string ACBNameRee = ACBModelName.ToString();
+                string ACBItemName = CBShrimpSpecies.SelectedItem.ToString();
                 for (int i = 0; i < MaxShrimpModelNames; i++)
                 {
-                    if (ACBNameRee == CLIFARMShrimpModelArray[i].CBModelName)
+                    if (ACBItemName == CLIFARMShrimpModelArray[i].CBModelName)
                     {
                         ShrimpSpeciesItemIndex = i;
                         ACBHintName = CLIFARMShrimpModelArray[ShrimpSpeciesItemIndex].CBHintName;
@@ -657,8 +648,7 @@ namespace FARM
 
                 GenericToolTip.SetToolTip(CBShrimpSpecies, ACBHintName);
 
-                decimal ADecimal = (decimal)AWeight;
-                NUDShrimpHarvestWeight.Value = ADecimal;
+                NUDShrimpHarvestWeight.Value = (decimal)AWeight;
                 ShrimpHarvestWeight = AWeight;
                 ShrimpOutputWS.GetLock();
                 try
@@ -688,7 +678,7 @@ namespace FARM
     #region Intertidal culture
         //************************************************************
         //************************************************************
-        private void ToggleAllIntertidalBoxes([MarshalAs(UnmanagedType.U1)] bool ASwitch)
+        private void ToggleAllIntertidalBoxes(bool ASwitch)
         {
             LBLSTR.Enabled = ASwitch;
             LBLNTR.Enabled = ASwitch;
