@@ -101,14 +101,14 @@ namespace FARM
         private void SetASSETSGrades()          // fill in "ASSETS" criteria
         {
             // Chl in
-            double chloutXLow = 0;
-            double chloutXHigh = 0;
-            double doXLow = 0;
-            double doXHigh = 0;
+            double chlInScore = 0;
+            double chlOutScore = 0;
+            double doInScore = 0;
+            double doOutScore = 0;
 
             if (P90ChlIn <= 5)
             {
-                chloutXLow = 0.25;
+                chlInScore = 0.25;
                 SetASSETSColours(ChlInShrimp, 5);
                 SetASSETSColours(ChlInShellfish, 5);
                 SetASSETSColours(ChlInFinfish, 5);
@@ -116,7 +116,7 @@ namespace FARM
             }
             else if (P90ChlIn > 5 && P90ChlIn <= 10)
             {
-                chloutXLow = 0.5;
+                chlInScore = 0.5;
                 SetASSETSColours(ChlInShrimp, 4);
                 SetASSETSColours(ChlInShellfish, 4);
                 SetASSETSColours(ChlInFinfish, 4);
@@ -124,7 +124,7 @@ namespace FARM
             }
             else if (P90ChlIn > 10 && P90ChlIn <= 20)
             {
-                chloutXLow = 0.5;
+                chlInScore = 0.5;
                 SetASSETSColours(ChlInShrimp, 3);
                 SetASSETSColours(ChlInShellfish, 3);
                 SetASSETSColours(ChlInFinfish, 3);
@@ -132,7 +132,7 @@ namespace FARM
             }
             else if (P90ChlIn > 20 && P90ChlIn <= 60)
             {
-                chloutXLow = 1;
+                chlInScore = 1;
                 SetASSETSColours(ChlInShrimp, 2);
                 SetASSETSColours(ChlInShellfish, 2);
                 SetASSETSColours(ChlInFinfish, 2);
@@ -140,7 +140,7 @@ namespace FARM
             }
             else if (P90ChlIn > 60)
             {
-                chloutXLow = 1;
+                chlInScore = 1;
                 SetASSETSColours(ChlInShrimp, 1);
                 SetASSETSColours(ChlInShellfish, 1);
                 SetASSETSColours(ChlInFinfish, 1);
@@ -150,7 +150,7 @@ namespace FARM
             // Chl out
             if (P90ChlOut <= 5)
             {
-                chloutXHigh = 0.25;
+                chlOutScore = 0.25;
                 SetASSETSColours(ChlOutShrimp, 5);
                 SetASSETSColours(ChlOutShellfish, 5);
                 SetASSETSColours(ChlOutFinfish, 5);
@@ -158,7 +158,7 @@ namespace FARM
             }
             else if (P90ChlOut > 5 && P90ChlOut <= 10)
             {
-                chloutXHigh = 0.5;
+                chlOutScore = 0.5;
                 SetASSETSColours(ChlOutShrimp, 4);
                 SetASSETSColours(ChlOutShellfish, 4);
                 SetASSETSColours(ChlOutFinfish, 4);
@@ -166,7 +166,7 @@ namespace FARM
             }
             else if (P90ChlOut > 10 && P90ChlOut <= 20)
             {
-                chloutXHigh = 0.5;
+                chlOutScore = 0.5;
                 SetASSETSColours(ChlOutShrimp, 3);
                 SetASSETSColours(ChlOutShellfish, 3);
                 SetASSETSColours(ChlOutFinfish, 3);
@@ -174,7 +174,7 @@ namespace FARM
             }
             else if (P90ChlOut > 20 && P90ChlOut <= 60)
             {
-                chloutXHigh = 1;
+                chlOutScore = 1;
                 SetASSETSColours(ChlOutShrimp, 2);
                 SetASSETSColours(ChlOutShellfish, 2);
                 SetASSETSColours(ChlOutFinfish, 2);
@@ -182,7 +182,7 @@ namespace FARM
             }
             else if (P90ChlOut > 60)
             {
-                chloutXHigh = 1;
+                chlOutScore = 1;
                 SetASSETSColours(ChlOutShrimp, 1);
                 SetASSETSColours(ChlOutShellfish, 1);
                 SetASSETSColours(ChlOutFinfish, 1);
@@ -192,7 +192,7 @@ namespace FARM
             // DO in
             if (P10DOIn == 0)
             {
-                doXLow = 1;
+                doInScore = 1;
                 SetASSETSColours(DOInShrimp, 1);
                 SetASSETSColours(DOInShellfish, 1);
                 SetASSETSColours(DOInFinfish, 1);
@@ -200,7 +200,7 @@ namespace FARM
             }
             else if (P10DOIn > 0 && P10DOIn <= 2)
             {
-                doXLow = 1;
+                doInScore = 1;
                 SetASSETSColours(DOInShrimp, 2);
                 SetASSETSColours(DOInShellfish, 2);
                 SetASSETSColours(DOInFinfish, 2);
@@ -208,7 +208,7 @@ namespace FARM
             }
             else if (P10DOIn > 2 && P10DOIn <= 5)
             {
-                doXLow = 0.5;
+                doInScore = 0.5;
                 SetASSETSColours(DOInShrimp, 3);
                 SetASSETSColours(DOInShellfish, 3);
                 SetASSETSColours(DOInFinfish, 3);
@@ -216,7 +216,7 @@ namespace FARM
             }
             else if (P10DOIn > 5 && P10DOIn <= 8)
             {
-                doXLow = 0.25;
+                doInScore = 0.25;
                 SetASSETSColours(DOInShrimp, 4);
                 SetASSETSColours(DOInShellfish, 4);
                 SetASSETSColours(DOInFinfish, 4);
@@ -224,7 +224,7 @@ namespace FARM
             }
             else if (P10DOIn > 8)
             {
-                doXLow = 0.25;
+                doInScore = 0.25;
                 SetASSETSColours(DOInShrimp, 5);
                 SetASSETSColours(DOInShellfish, 5);
                 SetASSETSColours(DOInFinfish, 5);
@@ -234,7 +234,7 @@ namespace FARM
             // DO Out
             if (P10DOOut == 0)
             {
-                doXHigh = 1;
+                doOutScore = 1;
                 SetASSETSColours(DOOutShrimp, 1);
                 SetASSETSColours(DOOutShellfish, 1);
                 SetASSETSColours(DOOutFinfish, 1);
@@ -242,7 +242,7 @@ namespace FARM
             }
             else if (P10DOOut > 0 && P10DOOut <= 2)
             {
-                doXHigh = 1;
+                doOutScore = 1;
                 SetASSETSColours(DOOutShrimp, 2);
                 SetASSETSColours(DOOutShellfish, 2);
                 SetASSETSColours(DOOutFinfish, 2);
@@ -250,7 +250,7 @@ namespace FARM
             }
             else if (P10DOOut > 2 && P10DOOut <= 5)
             {
-                doXHigh = 0.5;
+                doOutScore = 0.5;
                 SetASSETSColours(DOOutShrimp, 3);
                 SetASSETSColours(DOOutShellfish, 3);
                 SetASSETSColours(DOOutFinfish, 3);
@@ -258,7 +258,7 @@ namespace FARM
             }
             else if (P10DOOut > 5 && P10DOOut <= 8)
             {
-                doXHigh = 0.25;
+                doOutScore = 0.25;
                 SetASSETSColours(DOOutShrimp, 4);
                 SetASSETSColours(DOOutShellfish, 4);
                 SetASSETSColours(DOOutFinfish, 4);
@@ -266,7 +266,7 @@ namespace FARM
             }
             else if (P10DOOut > 8)
             {
-                doXHigh = 0.25;
+                doOutScore = 0.25;
                 SetASSETSColours(DOOutShrimp, 5);
                 SetASSETSColours(DOOutShellfish, 5);
                 SetASSETSColours(DOOutFinfish, 5);
@@ -274,13 +274,13 @@ namespace FARM
             }
 
             // ASSETS In
-            if (chloutXLow <= 0.3)
+            if (chlInScore <= 0.3)
             {
-                if (doXLow <= 0.3)
+                if (doInScore <= 0.3)
                 {
                     ASSETSIN = 5;
                 }
-                else if (doXLow > 0.3 && doXLow <= 0.6)
+                else if (doInScore > 0.3 && doInScore <= 0.6)
                 {
                     ASSETSIN = 4;
                 }
@@ -289,13 +289,13 @@ namespace FARM
                     ASSETSIN = 2;
                 }
             }
-            else if (chloutXLow > 0.3 && chloutXLow <= 0.6)
+            else if (chlInScore > 0.3 && chlInScore <= 0.6)
             {
-                if (doXLow <= 0.3)
+                if (doInScore <= 0.3)
                 {
                     ASSETSIN = 4;
                 }
-                else if (doXLow > 0.3 && doXLow <= 0.6)
+                else if (doInScore > 0.3 && doInScore <= 0.6)
                 {
                     ASSETSIN = 3;
                 }
@@ -306,11 +306,11 @@ namespace FARM
             }
             else
             {
-                if (doXLow <= 0.3)
+                if (doInScore <= 0.3)
                 {
                     ASSETSIN = 3;
                 }
-                else if (doXLow > 0.3 && doXLow <= 0.6)
+                else if (doInScore > 0.3 && doInScore <= 0.6)
                 {
                     ASSETSIN = 2;
                 }
@@ -325,13 +325,13 @@ namespace FARM
             SetASSETSColours(ASSETSInSeaweed, ASSETSIN);
 
             // ASSETS Out
-            if (chloutXHigh <= 0.3)
+            if (chlOutScore <= 0.3)
             {
-                if (doXHigh <= 0.3)
+                if (doOutScore <= 0.3)
                 {
                     ASSETSOUT = 5;
                 }
-                else if (doXHigh > 0.3 && doXHigh <= 0.6)
+                else if (doOutScore > 0.3 && doOutScore <= 0.6)
                 {
                     ASSETSOUT = 4;
                 }
@@ -340,13 +340,13 @@ namespace FARM
                     ASSETSOUT = 2;
                 }
             }
-            else if (chloutXHigh > 0.3 && chloutXHigh <= 0.6)
+            else if (chlOutScore > 0.3 && chlOutScore <= 0.6)
             {
-                if (doXHigh <= 0.3)
+                if (doOutScore <= 0.3)
                 {
                     ASSETSOUT = 4;
                 }
-                else if (doXHigh > 0.3 && doXHigh <= 0.6)
+                else if (doOutScore > 0.3 && doOutScore <= 0.6)
                 {
                     ASSETSOUT = 3;
                 }
@@ -357,11 +357,11 @@ namespace FARM
             }
             else
             {
-                if (doXHigh <= 0.3)
+                if (doOutScore <= 0.3)
                 {
                     ASSETSOUT = 3;
                 }
-                else if (doXHigh > 0.3 && doXHigh <= 0.6)
+                else if (doOutScore > 0.3 && doOutScore <= 0.6)
                 {
                     ASSETSOUT = 2;
                 }
@@ -376,10 +376,9 @@ namespace FARM
             SetASSETSColours(ASSETSOutSeaweed, ASSETSOUT);
         }
 
-        private void SetASSETSColours(object sender, int AColor)
+        private void SetASSETSColours(object sender, int AGrade)
         {
             PictureBox tmpPB = null;
-            int tmpCol = AColor;
 
             tmpPB = (PictureBox)sender;
             tmpPB.Visible = true;    // default pictureboxes are not visible
@@ -454,30 +453,25 @@ namespace FARM
             }
 
             // now sets the color
-            if (tmpCol == 1)        // red
+            if (AGrade == 1)        // red
             {
-                Color c = Color.Red;
-                tmpPB.BackColor = c;
+                tmpPB.BackColor = Color.Red;
             }
-            else if (tmpCol == 2)       // orange
+            else if (AGrade == 2)       // orange
             {
-                Color c = Color.Orange;
-                tmpPB.BackColor = c;
+                tmpPB.BackColor = Color.Orange;
             }
-            else if (tmpCol == 3)       // yellow
+            else if (AGrade == 3)       // yellow
             {
-                Color c = Color.Yellow;
-                tmpPB.BackColor = c;
+                tmpPB.BackColor = Color.Yellow;
             }
-            else if (tmpCol == 4)
+            else if (AGrade == 4)
             {
-                Color c = Color.Green;
-                tmpPB.BackColor = c;
+                tmpPB.BackColor = Color.Green;
             }
-            else if (tmpCol == 5)
+            else if (AGrade == 5)
             {
-                Color c = Color.Navy;
-                tmpPB.BackColor = c;
+                tmpPB.BackColor = Color.Navy;
             }
         }
 
@@ -485,25 +479,21 @@ namespace FARM
 
         private void EndFARM()
         {
-            System.Windows.Forms.Cursor tmpCursor;
-            tmpCursor = this.Cursor;
             System.Windows.Forms.Cursor.Current = Cursors.Default;
         }
 
         private double GetVelocity(double ATime)
         {
             double result;
-            double tmpTime = ATime;
             double tmpSpringNeapDiff;
-            double tmpSpringNeapComp;
-            double tmpTPeriod = 29.5;
-            tmpSpringNeapDiff = (SpringPeakVelocity + NeapPeakVelocity) / 2 + (SpringPeakVelocity - NeapPeakVelocity) / 2 * Math.Cos(tmpTime * 2 * Math.PI / tmpTPeriod);
-            tmpTPeriod = 0.517361111111111;
+            double tmpSpringNeapPeriod = 29.5;
+            tmpSpringNeapDiff = (SpringPeakVelocity + NeapPeakVelocity) / 2 + (SpringPeakVelocity - NeapPeakVelocity) / 2 * Math.Cos(ATime * 2 * Math.PI / tmpSpringNeapPeriod);
+            double tmpTPeriod = 0.517361111111111;
             if (!UseSemiDiurnalTide)
             {
                 tmpTPeriod = tmpTPeriod * 2;
             }
-            result = tmpSpringNeapDiff * Math.Sin(tmpTime * 2 * Math.PI / tmpTPeriod) * 24 * 60 * 60;
+            result = tmpSpringNeapDiff * Math.Sin(ATime * 2 * Math.PI / tmpTPeriod) * 24 * 60 * 60;
             if ((result < 0) & TwoWayTide == false)
             {
                 result = result * -1;
@@ -513,18 +503,15 @@ namespace FARM
 
         private double GetTideHeight(double ATime)
         {
-            double result;
-            double tmpTime = ATime;
             double tmpTPeriod = 0.517361111111111;
             double tmpSpringNeapDiff;
-            double tmpTPeriod2 = 29.5;
-            tmpSpringNeapDiff = (SpringTidalRange + NeapTidalRange) / 4 + (SpringTidalRange - NeapTidalRange) / 4 * Math.Cos(tmpTime * 2 * Math.PI / tmpTPeriod2);
+            double tmpSpringNeapPeriod = 29.5;
+            tmpSpringNeapDiff = (SpringTidalRange + NeapTidalRange) / 4 + (SpringTidalRange - NeapTidalRange) / 4 * Math.Cos(ATime * 2 * Math.PI / tmpSpringNeapPeriod);
             if (!UseSemiDiurnalTide)
             {
                 tmpTPeriod = tmpTPeriod * 2;
             }
-            result = (MeanHeightAboveDatum + tmpSpringNeapDiff * Math.Cos(tmpTime * 2 * Math.PI / tmpTPeriod));
-            return result;
+            return (MeanHeightAboveDatum + tmpSpringNeapDiff * Math.Cos(ATime * 2 * Math.PI / tmpTPeriod));
         }
 
         #region Mortality Settings
@@ -536,16 +523,14 @@ namespace FARM
                 EnableShellfishMortality = false;
                 LBLShellfishMortality.Text = SurvivalCaption;
                 ShellfishPercentageCycleMortality = 100 - ShellfishPercentageCycleMortality;
-                decimal convM = (decimal)ShellfishPercentageCycleMortality;
-                NUDShellfishMortality.Value = convM;
+                NUDShellfishMortality.Value = (decimal)ShellfishPercentageCycleMortality;
             }
             else
             {
                 EnableShellfishMortality = true;
                 LBLShellfishMortality.Text = MortalityCaption;
                 ShellfishPercentageCycleMortality = 100 - ShellfishPercentageCycleMortality;
-                decimal convM = (decimal)ShellfishPercentageCycleMortality;
-                NUDShellfishMortality.Value = convM;
+                NUDShellfishMortality.Value = (decimal)ShellfishPercentageCycleMortality;
             }
         }
 
@@ -556,16 +541,14 @@ namespace FARM
                 EnableFinfishMortality = false;
                 LBLFinfishMortality.Text = SurvivalCaption;
                 FinfishPercentageCycleMortality = 100 - FinfishPercentageCycleMortality;
-                decimal convM = (decimal)FinfishPercentageCycleMortality;
-                NUDFinfishMortality.Value = convM;
+                NUDFinfishMortality.Value = (decimal)FinfishPercentageCycleMortality;
             }
             else
             {
                 EnableFinfishMortality = true;
                 LBLFinfishMortality.Text = MortalityCaption;
                 FinfishPercentageCycleMortality = 100 - FinfishPercentageCycleMortality;
-                decimal convM = (decimal)FinfishPercentageCycleMortality;
-                NUDFinfishMortality.Value = convM;
+                NUDFinfishMortality.Value = (decimal)FinfishPercentageCycleMortality;
             }
         }
 
@@ -576,16 +559,14 @@ namespace FARM
                 EnableShrimpMortality = false;
                 LBLShrimpMortality.Text = SurvivalCaption;
                 ShrimpPercentageCycleMortality = 100 - ShrimpPercentageCycleMortality;
-                decimal convM = (decimal)ShrimpPercentageCycleMortality;
-                NUDShrimpMortality.Value = convM;
+                NUDShrimpMortality.Value = (decimal)ShrimpPercentageCycleMortality;
             }
             else
             {
                 EnableShrimpMortality = true;
                 LBLShrimpMortality.Text = MortalityCaption;
                 ShrimpPercentageCycleMortality = 100 - ShrimpPercentageCycleMortality;
-                decimal convM = (decimal)ShrimpPercentageCycleMortality;
-                NUDShrimpMortality.Value = convM;
+                NUDShrimpMortality.Value = (decimal)ShrimpPercentageCycleMortality;
             }
         }
 
@@ -596,16 +577,14 @@ namespace FARM
                 EnableSeaweedMortality = false;
                 LBLSeaweedMortality.Text = SurvivalCaption;
                 SeaweedPercentageCycleMortality = 100 - SeaweedPercentageCycleMortality;
-                decimal convM = (decimal)SeaweedPercentageCycleMortality;
-                NUDSeaweedMortality.Value = convM;
+                NUDSeaweedMortality.Value = (decimal)SeaweedPercentageCycleMortality;
             }
             else
             {
                 EnableSeaweedMortality = true;
                 LBLSeaweedMortality.Text = MortalityCaption;
                 SeaweedPercentageCycleMortality = 100 - SeaweedPercentageCycleMortality;
-                decimal convM = (decimal)SeaweedPercentageCycleMortality;
-                NUDSeaweedMortality.Value = convM;
+                NUDSeaweedMortality.Value = (decimal)SeaweedPercentageCycleMortality;
             }
         }
 
@@ -616,23 +595,21 @@ namespace FARM
                 EnableDepositFeederMortality = false;
                 LBLDepositFeederMortality.Text = SurvivalCaption;
                 DepositFeederPercentageCycleMortality = 100 - DepositFeederPercentageCycleMortality;
-                decimal convM = (decimal)DepositFeederPercentageCycleMortality;
-                NUDDepositFeederMortality.Value = convM;
+                NUDDepositFeederMortality.Value = (decimal)DepositFeederPercentageCycleMortality;
             }
             else
             {
                 EnableDepositFeederMortality = true;
                 LBLDepositFeederMortality.Text = MortalityCaption;
                 DepositFeederPercentageCycleMortality = 100 - DepositFeederPercentageCycleMortality;
-                decimal convM = (decimal)DepositFeederPercentageCycleMortality;
-                NUDDepositFeederMortality.Value = convM;
+                NUDDepositFeederMortality.Value = (decimal)DepositFeederPercentageCycleMortality;
 
             }
         }
 
         #endregion
 
-        #region "No Idea Where to Put This"
+        #region Hemisphere directions
 
         private void FlipDirection(object sender, EventArgs e)       // flip hemisphere directions
         {
@@ -785,10 +762,8 @@ namespace FARM
                 if (CBWildSpecies.Checked == true)
                 {
                     WildSpeciesCode = 1;
-                    decimal convWSFR = NUDWildSpeciesFiltrationRate.Value;
-                    WildSpeciesFiltrationRate = (double)convWSFR;
-                    decimal convWSD = NUDWildSpeciesDensity.Value;
-                    WildSpeciesDensity = (double)convWSD;
+                    WildSpeciesFiltrationRate = (double)NUDWildSpeciesFiltrationRate.Value;
+                    WildSpeciesDensity = (double)NUDWildSpeciesDensity.Value;
                 }
                 else
                 {
@@ -832,7 +807,7 @@ namespace FARM
                     }
                 }
 
-                for (j = 1; j <= 9; j++)
+                for (j = 1; j <= DriverColumns; j++)
                 {
                     bool textInColumn = false;
                     for (i = FirstDataRow; i < FirstDataRow + endRow; i++)
@@ -859,28 +834,25 @@ namespace FARM
 
         private unsafe int GetDataPoints(double* AnArray)        // verifies how many days have data
         {
-            int result;
             int MyCount = 0;
             int i;
-            for (i = 0; i < 365; ++i)
+            for (i = 0; i < DaysPerYear; ++i)
             {
-                if (AnArray[i] != -1000000)
+                if (AnArray[i] != NoDriverValue)
                 {
                     MyCount = MyCount + 1;
                 }
             }
-            result = MyCount;
-
-            return result;
+            return MyCount;
         }
 
         private unsafe int FindNextDay(int MyDay, double* AnArray)
         {
             int i;
 
-            for (i = MyDay; i < 365; ++i)
+            for (i = MyDay; i < DaysPerYear; ++i)
             {
-                if (AnArray[i] != -1000000)
+                if (AnArray[i] != NoDriverValue)
                 {
                     return i;
                 }
@@ -891,7 +863,7 @@ namespace FARM
         private unsafe void InterpolateDrivers(double* AnArray)
         {
             int firstpt, secondpt;
-            double dayspan, loval, hival;
+            double dayspan, firstValue, secondValue;
             int i, intday;
 
             int MyCount = GetDataPoints(AnArray);
@@ -900,7 +872,7 @@ namespace FARM
 
             if (FindNextDay(firstpt + 1, AnArray) == -1000000)
             {
-                for (i = 0; i < 365; i++)
+                for (i = 0; i < DaysPerYear; i++)
                 {
                     if (i != firstpt)
                     {
@@ -914,12 +886,12 @@ namespace FARM
                 {
                     secondpt = FindNextDay(firstpt + 1, AnArray); // search forward for next data point time
                     dayspan = secondpt - firstpt;
-                    loval = AnArray[firstpt];
-                    hival = AnArray[secondpt];
+                    firstValue = AnArray[firstpt];
+                    secondValue = AnArray[secondpt];
                     int j;
                     for (j = firstpt + 1; j < secondpt; j++)
                     {
-                        AnArray[j] = AnArray[firstpt] + (hival - loval) * (j - firstpt) / dayspan;
+                        AnArray[j] = AnArray[firstpt] + (secondValue - firstValue) * (j - firstpt) / dayspan;
                     }
                     firstpt = secondpt;
                 }
@@ -927,17 +899,17 @@ namespace FARM
 
             // now have to interpolate time from end of data to first data point
             secondpt = intday;
-            dayspan = secondpt + 365 - firstpt;
-            loval = AnArray[firstpt];
-            hival = AnArray[secondpt];
+            dayspan = secondpt + DaysPerYear - firstpt;
+            firstValue = AnArray[firstpt];
+            secondValue = AnArray[secondpt];
 
-            for (i = firstpt + 1; i < 365; i++)
+            for (i = firstpt + 1; i < DaysPerYear; i++)
             {
-                AnArray[i] = AnArray[firstpt] + (hival - loval) * (i - firstpt) / dayspan;
+                AnArray[i] = AnArray[firstpt] + (secondValue - firstValue) * (i - firstpt) / dayspan;
             }
             for (i = 0; i < secondpt; i++)
             {
-                AnArray[i] = AnArray[firstpt] + (hival - loval) * (i + 365 - firstpt) / dayspan;
+                AnArray[i] = AnArray[firstpt] + (secondValue - firstValue) * (i + DaysPerYear - firstpt) / dayspan;
             }
         }
 
@@ -959,7 +931,7 @@ namespace FARM
             MessageBox.Show(debugtxt, debugbox, MessageBoxButtons.OK);
         }
 
-        #region Leftover Event Handlers
+        #region Input sheet events
 
         private void InputWSMouseUp(System.Object sender, System.Windows.Forms.MouseEventArgs e)
         {
@@ -977,61 +949,57 @@ namespace FARM
         private void CopyInputToVirtualWS()
         {
             SpreadsheetGear.IWorkbook ActiveInputWorkbook;
-            SpreadsheetGear.IWorkbook VirtualInputWID = null;
-            SpreadsheetGear.IWorksheet ActiveInputWS = null;
-            SpreadsheetGear.IWorksheet VirtualInputWD = null;
+            SpreadsheetGear.IWorkbook VirtualInputWorkbook = null;
+            SpreadsheetGear.IWorksheet ActiveInputWorksheet = null;
+            SpreadsheetGear.IWorksheet VirtualInputWorksheet = null;
 
-            SpreadsheetGear.IRange origData;
-            SpreadsheetGear.IRange virtData;
 
             InputWS.GetLock();
             VirtualInputWS.GetLock();
             try
             {
                 ActiveInputWorkbook = InputWS.ActiveWorkbook;
-                ActiveInputWS = ActiveInputWorkbook.ActiveWorksheet;
-                VirtualInputWID = VirtualInputWS.ActiveWorkbook;
+                ActiveInputWorksheet = ActiveInputWorkbook.ActiveWorksheet;
+                VirtualInputWorkbook = VirtualInputWS.ActiveWorkbook;
 
-                if (ActiveInputWS == ActiveInputWorkbook.Worksheets[0])
+                if (ActiveInputWorksheet == ActiveInputWorkbook.Worksheets[0])
                 {
-                    VirtualInputWD = VirtualInputWID.Worksheets[0];
-                    VirtualInputWS.ActiveSheet = VirtualInputWD;
+                    VirtualInputWorksheet = VirtualInputWorkbook.Worksheets[0];
+                    VirtualInputWS.ActiveSheet = VirtualInputWorksheet;
                 }
-                else if (ActiveInputWS == ActiveInputWorkbook.Worksheets[1])
+                else if (ActiveInputWorksheet == ActiveInputWorkbook.Worksheets[1])
                 {
                     if (ShrimpModelState == 2)
                     {
-                        VirtualInputWD = VirtualInputWID.Worksheets[1];
+                        VirtualInputWorksheet = VirtualInputWorkbook.Worksheets[1];
                     }
                     else if (ShellfishModelState == 2)
                     {
-                        VirtualInputWD = VirtualInputWID.Worksheets[2];
+                        VirtualInputWorksheet = VirtualInputWorkbook.Worksheets[2];
                     }
                     else if (FinfishModelState == 2)
                     {
-                        VirtualInputWD = VirtualInputWID.Worksheets[3];
+                        VirtualInputWorksheet = VirtualInputWorkbook.Worksheets[3];
                     }
                     else if (SeaweedModelState == 2)
                     {
-                        VirtualInputWD = VirtualInputWID.Worksheets[4];
+                        VirtualInputWorksheet = VirtualInputWorkbook.Worksheets[4];
                     }
                     else if (DepositFeederModelState == 2)
                     {
-                        VirtualInputWD = VirtualInputWID.Worksheets[5];
+                        VirtualInputWorksheet = VirtualInputWorkbook.Worksheets[5];
                     }
                     else
                     {
                         return;         // no module is live: the density sheet shown is none of theirs
                     }
-                    VirtualInputWS.ActiveSheet = VirtualInputWD;
+                    VirtualInputWS.ActiveSheet = VirtualInputWorksheet;
                 }
 
-                VirtualInputWD.Cells.Clear();
-                origData = ActiveInputWS.Cells;
-                virtData = VirtualInputWD.Cells;
-                VirtualInputWD.Name = ActiveInputWS.Name;
+                VirtualInputWorksheet.Cells.Clear();
+                VirtualInputWorksheet.Name = ActiveInputWorksheet.Name;
 
-                origData.Copy(VirtualInputWD.Cells);
+                ActiveInputWorksheet.Cells.Copy(VirtualInputWorksheet.Cells);
             }
             finally
             {
