@@ -7,43 +7,31 @@ namespace FARM
     {
         private void SetupCulturePractice(Object sender, EventArgs e, bool CleanSheet, bool AutoCalculateArea)
         {
-            Double InputTempHigh;
+            Double ShrimpDensity;
             SpreadsheetGear.IRange cell;
-            SpreadsheetGear.IRange cellNew;
-            String cell_text;
-            String ponds;
-            String poundDataCaption = null;
-            String poundNumberCaption = null;
-            SpreadsheetGear.IWorksheet Inputwsheet;
+            String pondDataCaption = null;
+            String pondNumberCaption = null;
             SpreadsheetGear.IWorksheet VirtualInputwsheet;
             cell = null;
-            poundDataCaption = null;
-            poundNumberCaption = null;
-            ponds = null;
-            cell_text = null;
             SpreadsheetGear.IWorkbook InWBK = null;
             VirtualInputwsheet = null;
-            Inputwsheet = null;
-            SpreadsheetGear.IWorksheet InWBK_new = null;
-            SpreadsheetGear.IRange cellReference = null;
+            SpreadsheetGear.IWorksheet InputWSheet = null;
             Double InputArea = 1;
             Double InputDensity = 0;
-            cell_text = null;
-            cellNew = null;
             int i;
-            Double InputMin = 0, InputMax, InputStep;
+            Double SeaweedDensity = 0, FinfishDensity;
 
             if (FarmGeography == 0)
             {
                 InputDensity = 1;
-                poundDataCaption = SGPondDataCaption;
-                poundNumberCaption = SGPondNumberCaption;
+                pondDataCaption = SGPondDataCaption;
+                pondNumberCaption = SGPondNumberCaption;
             }
             else if (FarmGeography == 1)
             {
                 InputDensity = 100;
-                poundDataCaption = SGFarmDataCaption;
-                poundNumberCaption = SGFarmNumberCaption;
+                pondDataCaption = SGFarmDataCaption;
+                pondNumberCaption = SGFarmNumberCaption;
             }
 
             VirtualInputWS.GetLock();
@@ -55,7 +43,7 @@ namespace FARM
                 VirtualInputWS.ActiveSheet = VirtualInputwsheet;
 
                 cell = VirtualInputWS.ActiveWorksheet.Cells["A1"];
-                cell.Value = poundDataCaption;
+                cell.Value = pondDataCaption;
 
                 cell = VirtualInputWS.ActiveWorksheet.Cells["B1"];
                 cell.Value = SGCultivationDensityCaption;
@@ -73,11 +61,9 @@ namespace FARM
                 {
                     cell = VirtualInputWS.ActiveWorksheet.Cells[i, 0];
 
-                    ponds = poundNumberCaption + " " + (i - 1);
-                    cell.Value = ponds;
+                    cell.Value = pondNumberCaption + " " + (i - 1);
 
-                    cell_text = VirtualInputWS.ActiveWorksheet.Cells[i, 1].Text;
-                    if (cell_text == "")
+                    if (VirtualInputWS.ActiveWorksheet.Cells[i, 1].Text == "")
                     {
                         cell = VirtualInputWS.ActiveWorksheet.Cells[i, 1];
                         cell.Value = InputDensity;
@@ -86,328 +72,7 @@ namespace FARM
                     cell = VirtualInputWS.ActiveWorksheet.Cells[i, 2];
                     if (!AutoCalculateArea)
                     {
-                        cell_text = cell.Text;
-                        if (cell_text == "")
-                        {
-                            cell.Value = (FarmWidth * FarmLength / NumberOfBoxes) * InputArea;
-                        }
-                    }
-                    else
-                    {
-                        cell.Value = (FarmWidth * FarmLength / NumberOfBoxes) * InputArea;
-                    }
-                }
-
-                // create a viewable workbook
-                InputWS.GetLock();
-                try
-                {
-                    InWBK = InputWS.ActiveWorkbook;
-
-                    for (i = InWBK.Worksheets.Count - 1; i > 0; i--)
-                    {
-                        InWBK.Worksheets[i].Delete();
-                    }
-
-                    InWBK_new = InWBK.Worksheets.Add();
-
-                    InWBK_new = InWBK.Worksheets[1];
-                    InputWS.ActiveSheet = InWBK_new;
-                    InputWS.ActiveWorksheet.Cells.Clear();
-
-                    cellReference = VirtualInputwsheet.Cells;
-                    cellNew = InWBK_new.Cells;
-
-
-                    InWBK_new.Name = VirtualInputwsheet.Name;
-                    cellReference.Copy(InWBK_new.Cells);
-
-                    InputWS.ActiveWorksheet.WindowInfo.SplitRows = 2;
-                    InputWS.ActiveWorksheet.WindowInfo.FreezePanes = true;
-
-                    InWBK_new.Cells["A:I"].Columns.AutoFit();
-
-                    InWBK_new = InWBK.Worksheets[0];
-                    InputWS.ActiveSheet = InWBK_new;
-                }
-                finally
-                {
-                    InputWS.ReleaseLock();
-                }
-
-            }
-            finally
-            {
-                VirtualInputWS.ReleaseLock();
-            }
-
-
-            InputMax = 1;
-            InputStep = 0.5;
-
-            if (FarmGeography == 0)
-            {
-                poundDataCaption = SGPondDataCaption;
-                poundNumberCaption = SGPondNumberCaption;
-            }
-            else if (FarmGeography == 1)
-            {
-                poundDataCaption = SGFarmDataCaption;
-                poundNumberCaption = SGFarmNumberCaption;
-            }
-
-            VirtualInputWS.GetLock();
-            try
-            {
-                // create a workbook that will not be viewed
-                SpreadsheetGear.IWorkbook wbk5 = VirtualInputWS.ActiveWorkbook;
-                SpreadsheetGear.IWorksheet ws5 = wbk5.Worksheets[3];
-                VirtualInputWS.ActiveSheet = ws5;
-                VirtualInputwsheet = ws5;
-
-                cell = VirtualInputWS.ActiveWorksheet.Cells["A1"];
-                cell.Value = poundDataCaption;
-
-                cell = VirtualInputWS.ActiveWorksheet.Cells["B1"];
-                cell.Value = SGCultivationDensityCaption;
-
-                cell = VirtualInputWS.ActiveWorksheet.Cells["C1"];
-                cell.Value = SGAreaCaption;
-
-                cell = VirtualInputWS.ActiveWorksheet.Cells["B2"];
-                cell.Value = SGDensityUnitsCaption;
-
-                cell = VirtualInputWS.ActiveWorksheet.Cells["C2"];
-                cell.Value = "(m2)";
-
-                for (i = 2; i < NumberOfBoxes + 2; i++)
-                {
-                    cell = VirtualInputWS.ActiveWorksheet.Cells[i, 0];
-
-                    ponds = poundNumberCaption + " " + ((i - 1));
-                    cell.Value = ponds;
-
-                    cell_text = VirtualInputWS.ActiveWorksheet.Cells[i, 1].Text;
-                    if (cell_text == "")
-                    {
-                        cell = VirtualInputWS.ActiveWorksheet.Cells[i, 1];
-                        cell.Value = InputStep;
-                    }
-
-                    cell = VirtualInputWS.ActiveWorksheet.Cells[i, 2];
-                    if (!AutoCalculateArea)
-                    {
-                        cell_text = cell.Text;
-                        if (cell_text == "")
-                        {
-                            cell.Value = (FarmWidth * FarmLength / NumberOfBoxes) * InputMax;
-                        }
-                    }
-                    else
-                    {
-                        cell.Value = (FarmWidth * FarmLength / NumberOfBoxes) * InputMax;
-                    }
-                }
-
-                // create a viewable workbook
-                InputWS.GetLock();
-                try
-                {
-                    InWBK = InputWS.ActiveWorkbook;
-
-                    InWBK_new = InWBK.Worksheets[1];
-                    InputWS.ActiveSheet = InWBK_new;
-                    InputWS.ActiveWorksheet.Cells.Clear();
-
-
-                    cellReference = ws5.Cells;
-                    cellNew = InWBK_new.Cells;
-
-
-                    InWBK_new.Name = ws5.Name;
-                    cellReference.Copy(InWBK_new.Cells);
-
-                    InputWS.ActiveWorksheet.WindowInfo.SplitRows = 2;
-                    InputWS.ActiveWorksheet.WindowInfo.FreezePanes = true;
-
-                    InWBK_new.Cells["A:I"].Columns.AutoFit();
-
-                    InWBK_new = InWBK.Worksheets[0];
-                    InputWS.ActiveSheet = InWBK_new;
-
-                }
-                finally
-                {
-                    InputWS.ReleaseLock();
-                }
-            }
-            finally
-            {
-                VirtualInputWS.ReleaseLock();
-            }
-
-
-            InputArea = 1;
-            InputTempHigh = 50;
-
-
-            if (FarmGeography == 0)
-            {
-                poundDataCaption = SGPondDataCaption;
-                poundNumberCaption = SGPondNumberCaption;
-            }
-            else if (FarmGeography == 1)
-            {
-                poundDataCaption = SGFarmDataCaption;
-                poundNumberCaption = SGFarmNumberCaption;
-            }
-            VirtualInputWS.GetLock();
-            try
-            {
-                // create a workbook that will not be viewed
-                SpreadsheetGear.IWorkbook FINFISHDENSITIES = VirtualInputWS.ActiveWorkbook;
-                Inputwsheet = FINFISHDENSITIES.Worksheets[1];
-                VirtualInputWS.ActiveSheet = Inputwsheet;
-                VirtualInputwsheet = Inputwsheet;
-
-                cell = VirtualInputWS.ActiveWorksheet.Cells["A1"];
-                cell.Value = poundDataCaption;
-
-                cell = VirtualInputWS.ActiveWorksheet.Cells["B1"];
-                cell.Value = SGCultivationDensityCaption;
-
-                cell = VirtualInputWS.ActiveWorksheet.Cells["C1"];
-                cell.Value = SGAreaCaption;
-
-                cell = VirtualInputWS.ActiveWorksheet.Cells["B2"];
-                cell.Value = SGDensityUnitsCaption;
-
-                cell = VirtualInputWS.ActiveWorksheet.Cells["C2"];
-                cell.Value = "(m2)";
-
-                for (i = 2; i < NumberOfBoxes + 2; i++)
-                {
-                    cell = VirtualInputWS.ActiveWorksheet.Cells[i, 0];
-
-                    ponds = poundNumberCaption + " " + ((i - 1));
-                    cell.Value = ponds;
-
-                    cell_text = VirtualInputWS.ActiveWorksheet.Cells[i, 1].Text;
-                    if (cell_text == "")
-                    {
-                        cell = VirtualInputWS.ActiveWorksheet.Cells[i, 1];
-                        cell.Value = InputTempHigh;
-                    }
-
-                    cell = VirtualInputWS.ActiveWorksheet.Cells[i, 2];
-                    if (!AutoCalculateArea)
-                    {
-                        cell_text = cell.Text;
-                        if (cell_text == "")
-                        {
-                            cell.Value = (FarmWidth * FarmLength / NumberOfBoxes) * InputArea;
-                        }
-                    }
-                    else
-                    {
-                        cell.Value = (FarmWidth * FarmLength / NumberOfBoxes) * InputArea;
-                    }
-                }
-
-                // create a viewable workbook
-                InputWS.GetLock();
-                try
-                {
-                    InWBK = InputWS.ActiveWorkbook;
-                    InWBK_new = InWBK.Worksheets[1];
-                    InputWS.ActiveSheet = InWBK_new;
-                    InputWS.ActiveWorksheet.Cells.Clear();
-
-
-                    cellReference = Inputwsheet.Cells;
-                    cellNew = InWBK_new.Cells;
-
-
-                    InWBK_new.Name = Inputwsheet.Name;
-                    cellReference.Copy(InWBK_new.Cells);
-
-                    InputWS.ActiveWorksheet.WindowInfo.SplitRows = 2;
-                    InputWS.ActiveWorksheet.WindowInfo.FreezePanes = true;
-
-                    InWBK_new.Cells["A:I"].Columns.AutoFit();
-                    InWBK_new = InWBK.Worksheets[0];
-                    InputWS.ActiveSheet = InWBK_new;
-                }
-                finally
-                {
-                    InputWS.ReleaseLock();
-                }
-            }
-            finally
-            {
-                VirtualInputWS.ReleaseLock();
-            }
-
-
-            InputArea = 1;
-
-            if (FarmGeography == 0)
-            {
-                InputMin = 1;
-                poundDataCaption = SGPondDataCaption;
-                poundNumberCaption = SGPondNumberCaption;
-            }
-            else if (FarmGeography == 1)
-            {
-                InputMin = 50;
-                poundDataCaption = SGFarmDataCaption;
-                poundNumberCaption = SGFarmNumberCaption;
-            }
-
-            VirtualInputWS.GetLock();
-            try
-            {
-                // create a workbook that will not be viewed
-                SpreadsheetGear.IWorkbook SEAWEEDDENSITIES = VirtualInputWS.ActiveWorkbook;
-
-                Inputwsheet = SEAWEEDDENSITIES.Worksheets[4];
-                VirtualInputWS.ActiveSheet = Inputwsheet;
-                VirtualInputwsheet = Inputwsheet;
-
-                cell = VirtualInputWS.ActiveWorksheet.Cells["A1"];
-                cell.Value = poundDataCaption;
-
-                cell = VirtualInputWS.ActiveWorksheet.Cells["B1"];
-                cell.Value = SGCultivationDensityCaption;
-
-                cell = VirtualInputWS.ActiveWorksheet.Cells["C1"];
-                cell.Value = SGAreaCaption;
-
-                cell = VirtualInputWS.ActiveWorksheet.Cells["B2"];
-                cell.Value = SGDensityUnitsCaption;
-
-                cell = VirtualInputWS.ActiveWorksheet.Cells["C2"];
-                cell.Value = "(m2)";
-
-                for (i = 2; i < NumberOfBoxes + 2; i++)
-                {
-                    cell = VirtualInputWS.ActiveWorksheet.Cells[i, 0];
-
-                    ponds = poundNumberCaption + " " + ((i - 1));
-                    cell.Value = ponds;
-
-                    cell_text = VirtualInputWS.ActiveWorksheet.Cells[i, 1].Text;
-                    if (cell_text == "")
-                    {
-                        cell = VirtualInputWS.ActiveWorksheet.Cells[i, 1];
-                        cell.Value = InputMin;
-                    }
-
-                    cell = VirtualInputWS.ActiveWorksheet.Cells[i, 2];
-                    if (!AutoCalculateArea)
-                    {
-                        cell_text = cell.Text;
-                        if (cell_text == "")
+                        if (cell.Text == "")
                         {
                             cell.Value = (FarmWidth * FarmLength / NumberOfBoxes) * InputArea;
                         }
@@ -431,28 +96,26 @@ namespace FARM
 
                     InWBK.Worksheets.Add();
 
-                    InWBK_new = InWBK.Worksheets[1];
-                    InputWS.ActiveSheet = InWBK_new;
+                    InputWSheet = InWBK.Worksheets[1];
+                    InputWS.ActiveSheet = InputWSheet;
                     InputWS.ActiveWorksheet.Cells.Clear();
 
-                    cellReference = Inputwsheet.Cells;
-                    cellNew = InWBK_new.Cells;
-
-                    InWBK_new.Name = Inputwsheet.Name;
-                    cellReference.Copy(InWBK_new.Cells);
+                    InputWSheet.Name = VirtualInputwsheet.Name;
+                    VirtualInputwsheet.Cells.Copy(InputWSheet.Cells);
 
                     InputWS.ActiveWorksheet.WindowInfo.SplitRows = 2;
                     InputWS.ActiveWorksheet.WindowInfo.FreezePanes = true;
 
-                    InWBK_new.Cells["A:I"].Columns.AutoFit();
+                    InputWSheet.Cells["A:I"].Columns.AutoFit();
 
-                    InWBK_new = InWBK.Worksheets[0];
-                    InputWS.ActiveSheet = InWBK_new;
+                    InputWSheet = InWBK.Worksheets[0];
+                    InputWS.ActiveSheet = InputWSheet;
                 }
                 finally
                 {
                     InputWS.ReleaseLock();
                 }
+
             }
             finally
             {
@@ -460,32 +123,28 @@ namespace FARM
             }
 
 
-            InputArea = 1;
+            FinfishDensity = 0.5;
 
             if (FarmGeography == 0)
             {
-                InputDensity = 5;
-                poundDataCaption = SGPondDataCaption;
-                poundNumberCaption = SGPondNumberCaption;
+                pondDataCaption = SGPondDataCaption;
+                pondNumberCaption = SGPondNumberCaption;
             }
             else if (FarmGeography == 1)
             {
-                InputDensity = 5;
-                poundDataCaption = SGFarmDataCaption;
-                poundNumberCaption = SGFarmNumberCaption;
+                pondDataCaption = SGFarmDataCaption;
+                pondNumberCaption = SGFarmNumberCaption;
             }
 
             VirtualInputWS.GetLock();
             try
             {
                 // create a workbook that will not be viewed
-                SpreadsheetGear.IWorkbook DEPOSITFEEDERDENSITIES = VirtualInputWS.ActiveWorkbook;
-                Inputwsheet = DEPOSITFEEDERDENSITIES.Worksheets[5];
-                VirtualInputWS.ActiveSheet = Inputwsheet;
-                VirtualInputwsheet = Inputwsheet;
+                VirtualInputwsheet = VirtualInputWS.ActiveWorkbook.Worksheets[3];
+                VirtualInputWS.ActiveSheet = VirtualInputwsheet;
 
                 cell = VirtualInputWS.ActiveWorksheet.Cells["A1"];
-                cell.Value = poundDataCaption;
+                cell.Value = pondDataCaption;
 
                 cell = VirtualInputWS.ActiveWorksheet.Cells["B1"];
                 cell.Value = SGCultivationDensityCaption;
@@ -503,21 +162,208 @@ namespace FARM
                 {
                     cell = VirtualInputWS.ActiveWorksheet.Cells[i, 0];
 
-                    ponds = poundNumberCaption + " " + ((i - 1));
-                    cell.Value = ponds;
+                    cell.Value = pondNumberCaption + " " + ((i - 1));
 
-                    cell_text = VirtualInputWS.ActiveWorksheet.Cells[i, 1].Text;
-                    if (cell_text == "")
+                    if (VirtualInputWS.ActiveWorksheet.Cells[i, 1].Text == "")
                     {
                         cell = VirtualInputWS.ActiveWorksheet.Cells[i, 1];
-                        cell.Value = InputDensity;
+                        cell.Value = FinfishDensity;
                     }
 
                     cell = VirtualInputWS.ActiveWorksheet.Cells[i, 2];
                     if (!AutoCalculateArea)
                     {
-                        cell_text = cell.Text;
-                        if (cell_text == "")
+                        if (cell.Text == "")
+                        {
+                            cell.Value = (FarmWidth * FarmLength / NumberOfBoxes) * InputArea;
+                        }
+                    }
+                    else
+                    {
+                        cell.Value = (FarmWidth * FarmLength / NumberOfBoxes) * InputArea;
+                    }
+                }
+
+                // create a viewable workbook
+                InputWS.GetLock();
+                try
+                {
+                    InWBK = InputWS.ActiveWorkbook;
+
+                    InputWSheet = InWBK.Worksheets[1];
+                    InputWS.ActiveSheet = InputWSheet;
+                    InputWS.ActiveWorksheet.Cells.Clear();
+
+
+                    InputWSheet.Name = VirtualInputwsheet.Name;
+                    VirtualInputwsheet.Cells.Copy(InputWSheet.Cells);
+
+                    InputWS.ActiveWorksheet.WindowInfo.SplitRows = 2;
+                    InputWS.ActiveWorksheet.WindowInfo.FreezePanes = true;
+
+                    InputWSheet.Cells["A:I"].Columns.AutoFit();
+
+                    InputWSheet = InWBK.Worksheets[0];
+                    InputWS.ActiveSheet = InputWSheet;
+
+                }
+                finally
+                {
+                    InputWS.ReleaseLock();
+                }
+            }
+            finally
+            {
+                VirtualInputWS.ReleaseLock();
+            }
+
+
+            InputArea = 1;
+            ShrimpDensity = 50;
+
+
+            if (FarmGeography == 0)
+            {
+                pondDataCaption = SGPondDataCaption;
+                pondNumberCaption = SGPondNumberCaption;
+            }
+            else if (FarmGeography == 1)
+            {
+                pondDataCaption = SGFarmDataCaption;
+                pondNumberCaption = SGFarmNumberCaption;
+            }
+            VirtualInputWS.GetLock();
+            try
+            {
+                // create a workbook that will not be viewed
+                VirtualInputwsheet = VirtualInputWS.ActiveWorkbook.Worksheets[1];
+                VirtualInputWS.ActiveSheet = VirtualInputwsheet;
+
+                cell = VirtualInputWS.ActiveWorksheet.Cells["A1"];
+                cell.Value = pondDataCaption;
+
+                cell = VirtualInputWS.ActiveWorksheet.Cells["B1"];
+                cell.Value = SGCultivationDensityCaption;
+
+                cell = VirtualInputWS.ActiveWorksheet.Cells["C1"];
+                cell.Value = SGAreaCaption;
+
+                cell = VirtualInputWS.ActiveWorksheet.Cells["B2"];
+                cell.Value = SGDensityUnitsCaption;
+
+                cell = VirtualInputWS.ActiveWorksheet.Cells["C2"];
+                cell.Value = "(m2)";
+
+                for (i = 2; i < NumberOfBoxes + 2; i++)
+                {
+                    cell = VirtualInputWS.ActiveWorksheet.Cells[i, 0];
+
+                    cell.Value = pondNumberCaption + " " + ((i - 1));
+
+                    if (VirtualInputWS.ActiveWorksheet.Cells[i, 1].Text == "")
+                    {
+                        cell = VirtualInputWS.ActiveWorksheet.Cells[i, 1];
+                        cell.Value = ShrimpDensity;
+                    }
+
+                    cell = VirtualInputWS.ActiveWorksheet.Cells[i, 2];
+                    if (!AutoCalculateArea)
+                    {
+                        if (cell.Text == "")
+                        {
+                            cell.Value = (FarmWidth * FarmLength / NumberOfBoxes) * InputArea;
+                        }
+                    }
+                    else
+                    {
+                        cell.Value = (FarmWidth * FarmLength / NumberOfBoxes) * InputArea;
+                    }
+                }
+
+                // create a viewable workbook
+                InputWS.GetLock();
+                try
+                {
+                    InWBK = InputWS.ActiveWorkbook;
+                    InputWSheet = InWBK.Worksheets[1];
+                    InputWS.ActiveSheet = InputWSheet;
+                    InputWS.ActiveWorksheet.Cells.Clear();
+
+
+                    InputWSheet.Name = VirtualInputwsheet.Name;
+                    VirtualInputwsheet.Cells.Copy(InputWSheet.Cells);
+
+                    InputWS.ActiveWorksheet.WindowInfo.SplitRows = 2;
+                    InputWS.ActiveWorksheet.WindowInfo.FreezePanes = true;
+
+                    InputWSheet.Cells["A:I"].Columns.AutoFit();
+                    InputWSheet = InWBK.Worksheets[0];
+                    InputWS.ActiveSheet = InputWSheet;
+                }
+                finally
+                {
+                    InputWS.ReleaseLock();
+                }
+            }
+            finally
+            {
+                VirtualInputWS.ReleaseLock();
+            }
+
+
+            InputArea = 1;
+
+            if (FarmGeography == 0)
+            {
+                SeaweedDensity = 1;
+                pondDataCaption = SGPondDataCaption;
+                pondNumberCaption = SGPondNumberCaption;
+            }
+            else if (FarmGeography == 1)
+            {
+                SeaweedDensity = 50;
+                pondDataCaption = SGFarmDataCaption;
+                pondNumberCaption = SGFarmNumberCaption;
+            }
+
+            VirtualInputWS.GetLock();
+            try
+            {
+                // create a workbook that will not be viewed
+                VirtualInputwsheet = VirtualInputWS.ActiveWorkbook.Worksheets[4];
+                VirtualInputWS.ActiveSheet = VirtualInputwsheet;
+
+                cell = VirtualInputWS.ActiveWorksheet.Cells["A1"];
+                cell.Value = pondDataCaption;
+
+                cell = VirtualInputWS.ActiveWorksheet.Cells["B1"];
+                cell.Value = SGCultivationDensityCaption;
+
+                cell = VirtualInputWS.ActiveWorksheet.Cells["C1"];
+                cell.Value = SGAreaCaption;
+
+                cell = VirtualInputWS.ActiveWorksheet.Cells["B2"];
+                cell.Value = SGDensityUnitsCaption;
+
+                cell = VirtualInputWS.ActiveWorksheet.Cells["C2"];
+                cell.Value = "(m2)";
+
+                for (i = 2; i < NumberOfBoxes + 2; i++)
+                {
+                    cell = VirtualInputWS.ActiveWorksheet.Cells[i, 0];
+
+                    cell.Value = pondNumberCaption + " " + ((i - 1));
+
+                    if (VirtualInputWS.ActiveWorksheet.Cells[i, 1].Text == "")
+                    {
+                        cell = VirtualInputWS.ActiveWorksheet.Cells[i, 1];
+                        cell.Value = SeaweedDensity;
+                    }
+
+                    cell = VirtualInputWS.ActiveWorksheet.Cells[i, 2];
+                    if (!AutoCalculateArea)
+                    {
+                        if (cell.Text == "")
                         {
                             cell.Value = (FarmWidth * FarmLength / NumberOfBoxes) * InputArea;
                         }
@@ -541,22 +387,121 @@ namespace FARM
 
                     InWBK.Worksheets.Add();
 
-                    InWBK_new = InWBK.Worksheets[1];
-                    InputWS.ActiveSheet = InWBK_new;
+                    InputWSheet = InWBK.Worksheets[1];
+                    InputWS.ActiveSheet = InputWSheet;
                     InputWS.ActiveWorksheet.Cells.Clear();
 
-                    cellReference = Inputwsheet.Cells;
-                    cellNew = InWBK_new.Cells;
-
-                    InWBK_new.Name = Inputwsheet.Name;
-                    cellReference.Copy(InWBK_new.Cells);
+                    InputWSheet.Name = VirtualInputwsheet.Name;
+                    VirtualInputwsheet.Cells.Copy(InputWSheet.Cells);
 
                     InputWS.ActiveWorksheet.WindowInfo.SplitRows = 2;
                     InputWS.ActiveWorksheet.WindowInfo.FreezePanes = true;
 
-                    InWBK_new.Cells["A:I"].Columns.AutoFit();
-                    InWBK_new = InWBK.Worksheets[0];
-                    InputWS.ActiveSheet = InWBK_new;
+                    InputWSheet.Cells["A:I"].Columns.AutoFit();
+
+                    InputWSheet = InWBK.Worksheets[0];
+                    InputWS.ActiveSheet = InputWSheet;
+                }
+                finally
+                {
+                    InputWS.ReleaseLock();
+                }
+            }
+            finally
+            {
+                VirtualInputWS.ReleaseLock();
+            }
+
+
+            InputArea = 1;
+
+            if (FarmGeography == 0)
+            {
+                InputDensity = 5;
+                pondDataCaption = SGPondDataCaption;
+                pondNumberCaption = SGPondNumberCaption;
+            }
+            else if (FarmGeography == 1)
+            {
+                InputDensity = 5;
+                pondDataCaption = SGFarmDataCaption;
+                pondNumberCaption = SGFarmNumberCaption;
+            }
+
+            VirtualInputWS.GetLock();
+            try
+            {
+                // create a workbook that will not be viewed
+                VirtualInputwsheet = VirtualInputWS.ActiveWorkbook.Worksheets[5];
+                VirtualInputWS.ActiveSheet = VirtualInputwsheet;
+
+                cell = VirtualInputWS.ActiveWorksheet.Cells["A1"];
+                cell.Value = pondDataCaption;
+
+                cell = VirtualInputWS.ActiveWorksheet.Cells["B1"];
+                cell.Value = SGCultivationDensityCaption;
+
+                cell = VirtualInputWS.ActiveWorksheet.Cells["C1"];
+                cell.Value = SGAreaCaption;
+
+                cell = VirtualInputWS.ActiveWorksheet.Cells["B2"];
+                cell.Value = SGDensityUnitsCaption;
+
+                cell = VirtualInputWS.ActiveWorksheet.Cells["C2"];
+                cell.Value = "(m2)";
+
+                for (i = 2; i < NumberOfBoxes + 2; i++)
+                {
+                    cell = VirtualInputWS.ActiveWorksheet.Cells[i, 0];
+
+                    cell.Value = pondNumberCaption + " " + ((i - 1));
+
+                    if (VirtualInputWS.ActiveWorksheet.Cells[i, 1].Text == "")
+                    {
+                        cell = VirtualInputWS.ActiveWorksheet.Cells[i, 1];
+                        cell.Value = InputDensity;
+                    }
+
+                    cell = VirtualInputWS.ActiveWorksheet.Cells[i, 2];
+                    if (!AutoCalculateArea)
+                    {
+                        if (cell.Text == "")
+                        {
+                            cell.Value = (FarmWidth * FarmLength / NumberOfBoxes) * InputArea;
+                        }
+                    }
+                    else
+                    {
+                        cell.Value = (FarmWidth * FarmLength / NumberOfBoxes) * InputArea;
+                    }
+                }
+
+                // create a viewable workbook
+                InputWS.GetLock();
+                try
+                {
+                    InWBK = InputWS.ActiveWorkbook;
+
+                    for (i = InWBK.Worksheets.Count - 1; i > 0; i--)
+                    {
+                        InWBK.Worksheets[i].Delete();
+                    }
+
+                    InWBK.Worksheets.Add();
+
+                    InputWSheet = InWBK.Worksheets[1];
+                    InputWS.ActiveSheet = InputWSheet;
+                    InputWS.ActiveWorksheet.Cells.Clear();
+
+                    InputWSheet.Name = VirtualInputwsheet.Name;
+                    VirtualInputwsheet.Cells.Copy(InputWSheet.Cells);
+
+                    InputWS.ActiveWorksheet.WindowInfo.SplitRows = 2;
+                    InputWS.ActiveWorksheet.WindowInfo.FreezePanes = true;
+
+                    InputWSheet.Cells["A:I"].Columns.AutoFit();
+                    InputWSheet = InWBK.Worksheets[0];
+                    InputWS.ActiveSheet = InputWSheet;
                 }
                 finally
                 {
@@ -572,41 +517,36 @@ namespace FARM
 
         private void UpdateCulturePractice(Object sender, EventArgs e, bool CleanSheet, bool AutoCalculateArea)
         {
-            Double InputTempLow;
+            Double FinfishDensity;
             SpreadsheetGear.IRange cell;
-            String cell_text;
-            String PondNum;
-            String poundDataCaption = null;
-            String poundNumberCaption = null;
+            String pondDataCaption = null;
+            String pondNumberCaption = null;
             SpreadsheetGear.IWorksheet wsheet;
             cell = null;
-            cell_text = null;
             wsheet = null;
-            SpreadsheetGear.IWorkbook InWBK_New = null;
             SpreadsheetGear.IWorksheet InputWSheet;
-            SpreadsheetGear.IRange cellReference;
             Double InputArea = 1;
-            Double FarmMax;
-            Double InputDensity;
-            Double InputMin, InputMax;
+            Double SeaweedDensity;
+            Double ShrimpDensity;
+            Double DepositFeederDensity, ShellfishDensity;
             int i;
 
-            InputMax = 100;
+            ShellfishDensity = 100;
             InputArea = 1;
-            InputTempLow = 0.5;
-            InputDensity = 50;
-            FarmMax = 50;
-            InputMin = 5;
+            FinfishDensity = 0.5;
+            ShrimpDensity = 50;
+            SeaweedDensity = 50;
+            DepositFeederDensity = 5;
 
             if (FarmGeography == 0)
             {
-                poundDataCaption = SGPondDataCaption;
-                poundNumberCaption = SGPondNumberCaption;
+                pondDataCaption = SGPondDataCaption;
+                pondNumberCaption = SGPondNumberCaption;
             }
             else if (FarmGeography == 1)
             {
-                poundDataCaption = SGFarmDataCaption;
-                poundNumberCaption = SGFarmNumberCaption;
+                pondDataCaption = SGFarmDataCaption;
+                pondNumberCaption = SGFarmNumberCaption;
             }
 
             VirtualInputWS.GetLock();
@@ -621,7 +561,7 @@ namespace FARM
                 wsheet.Cells.Clear();
 
                 cell = VirtualInputWS.ActiveWorksheet.Cells["A1"];
-                cell.Value = poundDataCaption;
+                cell.Value = pondDataCaption;
 
                 cell = VirtualInputWS.ActiveWorksheet.Cells["B1"];
                 cell.Value = SGCultivationDensityCaption;
@@ -639,21 +579,18 @@ namespace FARM
                 {
                     cell = VirtualInputWS.ActiveWorksheet.Cells[i, 0];
 
-                    PondNum = poundNumberCaption + " " + ((i - 1));
-                    cell.Value = PondNum;
+                    cell.Value = pondNumberCaption + " " + ((i - 1));
 
-                    cell_text = VirtualInputWS.ActiveWorksheet.Cells[i, 1].Text;
-                    if (cell_text == "")
+                    if (VirtualInputWS.ActiveWorksheet.Cells[i, 1].Text == "")
                     {
                         cell = VirtualInputWS.ActiveWorksheet.Cells[i, 1];
-                        cell.Value = InputMax;
+                        cell.Value = ShellfishDensity;
                     }
 
                     cell = VirtualInputWS.ActiveWorksheet.Cells[i, 2];
                     if (!AutoCalculateArea)
                     {
-                        cell_text = cell.Text;
-                        if (cell_text == "")
+                        if (cell.Text == "")
                         {
                             cell.Value = (FarmWidth * FarmLength / NumberOfBoxes) * InputArea;
                         }
@@ -671,7 +608,7 @@ namespace FARM
                 wsheet.Cells.Clear();
 
                 cell = VirtualInputWS.ActiveWorksheet.Cells["A1"];
-                cell.Value = poundDataCaption;
+                cell.Value = pondDataCaption;
 
                 cell = VirtualInputWS.ActiveWorksheet.Cells["B1"];
                 cell.Value = SGCultivationDensityCaption;
@@ -689,21 +626,18 @@ namespace FARM
                 {
                     cell = VirtualInputWS.ActiveWorksheet.Cells[i, 0];
 
-                    PondNum = poundNumberCaption + " " + ((i - 1));
-                    cell.Value = PondNum;
+                    cell.Value = pondNumberCaption + " " + ((i - 1));
 
-                    cell_text = VirtualInputWS.ActiveWorksheet.Cells[i, 1].Text;
-                    if (cell_text == "")
+                    if (VirtualInputWS.ActiveWorksheet.Cells[i, 1].Text == "")
                     {
                         cell = VirtualInputWS.ActiveWorksheet.Cells[i, 1];
-                        cell.Value = InputTempLow;
+                        cell.Value = FinfishDensity;
                     }
 
                     cell = VirtualInputWS.ActiveWorksheet.Cells[i, 2];
                     if (!AutoCalculateArea)
                     {
-                        cell_text = cell.Text;
-                        if (cell_text == "")
+                        if (cell.Text == "")
                         {
                             cell.Value = (FarmWidth * FarmLength / NumberOfBoxes) * InputArea;
                         }
@@ -721,7 +655,7 @@ namespace FARM
                 wsheet.Cells.Clear();
 
                 cell = VirtualInputWS.ActiveWorksheet.Cells["A1"];
-                cell.Value = poundDataCaption;
+                cell.Value = pondDataCaption;
 
                 cell = VirtualInputWS.ActiveWorksheet.Cells["B1"];
                 cell.Value = SGCultivationDensityCaption;
@@ -739,21 +673,18 @@ namespace FARM
                 {
                     cell = VirtualInputWS.ActiveWorksheet.Cells[i, 0];
 
-                    PondNum = poundNumberCaption + " " + ((i - 1));
-                    cell.Value = PondNum;
+                    cell.Value = pondNumberCaption + " " + ((i - 1));
 
-                    cell_text = VirtualInputWS.ActiveWorksheet.Cells[i, 1].Text;
-                    if (cell_text == "")
+                    if (VirtualInputWS.ActiveWorksheet.Cells[i, 1].Text == "")
                     {
                         cell = VirtualInputWS.ActiveWorksheet.Cells[i, 1];
-                        cell.Value = InputDensity;
+                        cell.Value = ShrimpDensity;
                     }
 
                     cell = VirtualInputWS.ActiveWorksheet.Cells[i, 2];
                     if (!AutoCalculateArea)
                     {
-                        cell_text = cell.Text;
-                        if (cell_text == "")
+                        if (cell.Text == "")
                         {
                             cell.Value = (FarmWidth * FarmLength / NumberOfBoxes) * InputArea;
                         }
@@ -771,7 +702,7 @@ namespace FARM
                 wsheet.Cells.Clear();
 
                 cell = VirtualInputWS.ActiveWorksheet.Cells["A1"];
-                cell.Value = poundDataCaption;
+                cell.Value = pondDataCaption;
 
                 cell = VirtualInputWS.ActiveWorksheet.Cells["B1"];
                 cell.Value = SGCultivationDensityCaption;
@@ -789,21 +720,18 @@ namespace FARM
                 {
                     cell = VirtualInputWS.ActiveWorksheet.Cells[i, 0];
 
-                    PondNum = poundNumberCaption + " " + ((i - 1));
-                    cell.Value = PondNum;
+                    cell.Value = pondNumberCaption + " " + ((i - 1));
 
-                    cell_text = VirtualInputWS.ActiveWorksheet.Cells[i, 1].Text;
-                    if (cell_text == "")
+                    if (VirtualInputWS.ActiveWorksheet.Cells[i, 1].Text == "")
                     {
                         cell = VirtualInputWS.ActiveWorksheet.Cells[i, 1];
-                        cell.Value = FarmMax;
+                        cell.Value = SeaweedDensity;
                     }
 
                     cell = VirtualInputWS.ActiveWorksheet.Cells[i, 2];
                     if (!AutoCalculateArea)
                     {
-                        cell_text = cell.Text;
-                        if (cell_text == "")
+                        if (cell.Text == "")
                         {
                             cell.Value = (FarmWidth * FarmLength / NumberOfBoxes) * InputArea;
                         }
@@ -820,7 +748,7 @@ namespace FARM
                 wsheet.Cells.Clear();
 
                 cell = VirtualInputWS.ActiveWorksheet.Cells["A1"];
-                cell.Value = poundDataCaption;
+                cell.Value = pondDataCaption;
 
                 cell = VirtualInputWS.ActiveWorksheet.Cells["B1"];
                 cell.Value = SGCultivationDensityCaption;
@@ -838,21 +766,18 @@ namespace FARM
                 {
                     cell = VirtualInputWS.ActiveWorksheet.Cells[i, 0];
 
-                    PondNum = poundNumberCaption + " " + ((i - 1));
-                    cell.Value = PondNum;
+                    cell.Value = pondNumberCaption + " " + ((i - 1));
 
-                    cell_text = VirtualInputWS.ActiveWorksheet.Cells[i, 1].Text;
-                    if (cell_text == "")
+                    if (VirtualInputWS.ActiveWorksheet.Cells[i, 1].Text == "")
                     {
                         cell = VirtualInputWS.ActiveWorksheet.Cells[i, 1];
-                        cell.Value = InputMin;
+                        cell.Value = DepositFeederDensity;
                     }
 
                     cell = VirtualInputWS.ActiveWorksheet.Cells[i, 2];
                     if (!AutoCalculateArea)
                     {
-                        cell_text = cell.Text;
-                        if (cell_text == "")
+                        if (cell.Text == "")
                         {
                             cell.Value = (FarmWidth * FarmLength / NumberOfBoxes) * InputArea;
                         }
@@ -891,17 +816,12 @@ namespace FARM
                 InputWS.GetLock();
                 try
                 {
-                    InWBK_New = InputWS.ActiveWorkbook;
-
-                    InputWSheet = InWBK_New.Worksheets[1];
+                    InputWSheet = InputWS.ActiveWorkbook.Worksheets[1];
                     InputWS.ActiveSheet = InputWSheet;
                     InputWS.ActiveWorksheet.Cells.Clear();
 
-                    cellReference = wsheet.Cells;
-                    cell = InputWSheet.Cells;
-
                     InputWSheet.Name = wsheet.Name;
-                    cellReference.Copy(InputWSheet.Cells);
+                    wsheet.Cells.Copy(InputWSheet.Cells);
                     InputWS.ActiveWorksheet.WindowInfo.SplitRows = 2;
                     InputWS.ActiveWorksheet.WindowInfo.FreezePanes = true;
 
