@@ -25,11 +25,7 @@
                     System.Reflection.Assembly thisExe;
                     thisExe = System.Reflection.Assembly.GetExecutingAssembly();
 
-                    String ProjectName = thisExe.GetName().Name;
-
-                    String sResourceName = ProjectName + ".Form1";
-
-                    System.Resources.ResourceManager resources = new System.Resources.ResourceManager(sResourceName, thisExe);
+                    System.Resources.ResourceManager resources = new System.Resources.ResourceManager(thisExe.GetName().Name + ".Form1", thisExe);
 
           			RunFARMButton = resources.GetString("RUNFARMBUTTON");
 					StopFARMButton = resources.GetString("STOPFARMBUTTON");
@@ -286,7 +282,7 @@
 					
 					//Excel sheet start
 					FirstDataRow = 3;       //Excel cell A3
-					MaxInputDataRows = 365; //Maximum number of daily rows per input file
+					MaxInputDataRows = DaysPerYear; //Maximum number of daily rows per input file
 										
 					//Min farm and box sizes
 					MinimumFarmWidth = 1.0;
