@@ -10,7 +10,7 @@ namespace FARM
 {
     public partial class Form1 : Form
     {
-        // Time, boxes and water (shared/MODEL.md)
+        // Time, boxes and water
         private const int DaysPerYear = 365;
         private const int HoursPerDay = 24;
         private const int DriverColumns = 9;                    // B–J after the day in A
@@ -31,7 +31,7 @@ namespace FARM
         // Water variables kept for each box
         private const int WaterChlorophyll = 0, WaterPOM = 1, WaterTPM = 2, WaterDO = 3, WaterDIN = 4, WaterVariables = 5;
 
-        // A module's population in every box: stocking, numbers, weight and harvest (shared/MODEL.md "Stocking, mortality, harvest")
+        // A module's population in every box: stocking, numbers, weight and harvest
         private class CultureState
         {
             public int StartTime, RunTime, DaysRun;

@@ -6,7 +6,7 @@ namespace FARM
 {
     public partial class Form1 : Form
     {
-        // Finfish groups (shared/MODEL.md "Finfish"), indexed salmon, bream, sea bass, tilapia
+        // Finfish groups, indexed salmon, bream, sea bass, tilapia
         private static readonly double[] FinfishOptimumTemperature = { 14, 24, 22, 28 };      // °C
         private static readonly double[] FinfishTemperatureWidth = { 8, 8, 8, 7 };           // °C
         private static readonly double[] FinfishBasalRespiration = { 0.006, 0.008, 0.008, 0.008 };   // g C d-1 g^-0.8

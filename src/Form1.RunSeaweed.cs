@@ -6,7 +6,7 @@ namespace FARM
 {
     public partial class Form1 : Form
     {
-        // Winged kelp, code 3011 (shared/MODEL.md "Seaweed")
+        // Winged kelp, code 3011
         private const double SeaweedOptimumTemperature = 10, SeaweedTemperatureWidth = 6;    // °C
         private const double SeaweedMaximumGrowth = 0.15;           // d-1
         private const double SeaweedLightSaturation = 200;          // µE m-2 s-1

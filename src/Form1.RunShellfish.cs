@@ -6,7 +6,7 @@ namespace FARM
 {
     public partial class Form1 : Form
     {
-        // Shellfish groups (shared/MODEL.md "Shellfish"), indexed oyster, mussel, clam
+        // Shellfish groups, indexed oyster, mussel, clam
         private const int OysterGroup = 0, MusselGroup = 1, ClamGroup = 2;
         private static readonly double[] ShellfishTissueFraction = { 0.02, 0.035, 0.03 };     // g tissue DW per g TFW
         private static readonly double[] ShellfishOptimumTemperature = { 22, 16, 20 };         // °C

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace FARM.Tests
 {
-    // Model runs through RunModel (shared/MODEL.md; issues 4, 5 and 6)
+    // Model runs through RunModel
     public class RunTests
     {
         private const int Finfish = 3, Seaweed = 4;     // density sheets of VirtualInputWS
