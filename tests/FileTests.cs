@@ -6,6 +6,7 @@ using NPOI.HSSF.UserModel;
 using SpreadsheetGear;
 using SpreadsheetGear.Windows.Forms;
 using Xunit;
+using static FARM.Tests.Ui;
 
 namespace FARM.Tests
 {
@@ -14,11 +15,6 @@ namespace FARM.Tests
         private static string TempFile(string extension)
         {
             return Path.Combine(Path.GetTempPath(), "farm-test-" + Guid.NewGuid().ToString("N") + extension);
-        }
-
-        private static IWorksheet Sheet(Form1 form, string view, int index)
-        {
-            return Ui.Get<WorkbookView>(form, view).ActiveWorkbook.Worksheets[index];
         }
 
         // Types a value into the grid's sheet as the user does: the grid raises MouseUp after the edit

@@ -5,6 +5,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 using SpreadsheetGear;
 using SpreadsheetGear.Windows.Forms;
 using Xunit;
+using static FARM.Tests.Ui;
 
 namespace FARM.Tests
 {
@@ -12,11 +13,6 @@ namespace FARM.Tests
     public class RunTests
     {
         private const int Finfish = 3, Seaweed = 4;     // density sheets of VirtualInputWS
-
-        private static IWorksheet Sheet(Form1 form, string view, int index)
-        {
-            return Ui.Get<WorkbookView>(form, view).ActiveWorkbook.Worksheets[index];
-        }
 
         private static double Cell(IWorksheet sheet, int row, int column)
         {

@@ -3,6 +3,8 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using FARM;
+using SpreadsheetGear;
+using SpreadsheetGear.Windows.Forms;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -53,6 +55,11 @@ namespace FARM.Tests
             {
                 throw e.InnerException;
             }
+        }
+
+        public static IWorksheet Sheet(Form1 form, string view, int index)
+        {
+            return Get<WorkbookView>(form, view).ActiveWorkbook.Worksheets[index];
         }
 
         public static T Get<T>(Form1 form, string field)
