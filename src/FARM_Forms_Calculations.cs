@@ -720,6 +720,7 @@ namespace FARM
                 TabSwitchShrimp.Enabled = false;
                 TabSwitchSeaweed.Enabled = false;
                 TabSwitchDepositFeeder.Enabled = false;
+                GBFarmLayout.Enabled = OpenDrivers.Enabled = ConvertDrivers.Enabled = false;      // the run's boxes and arrays keep the layout it started with, from the form or a file
 
                 RunFARMModel.Text = StopFARMButton;
                 RunFARMModel.ImageIndex = 1;
@@ -766,6 +767,7 @@ namespace FARM
                 TabSwitchShrimp.Enabled = true;
                 TabSwitchSeaweed.Enabled = true;
                 TabSwitchDepositFeeder.Enabled = true;
+                GBFarmLayout.Enabled = OpenDrivers.Enabled = ConvertDrivers.Enabled = true;
             }
             else
             {

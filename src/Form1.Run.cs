@@ -164,7 +164,6 @@ namespace FARM
 
         private void RunFARM()
         {
-            GBFarmLayout.Enabled = OpenDrivers.Enabled = ConvertDrivers.Enabled = false;      // the run's boxes and arrays keep the layout it started with, from the form or a file
             for (int t = 0; t < RunTime; t++)
             {
                 BeginDay(t);
@@ -181,7 +180,6 @@ namespace FARM
                 }
             }
             WriteRunResults();
-            GBFarmLayout.Enabled = OpenDrivers.Enabled = ConvertDrivers.Enabled = true;
         }
 
         #region Days and hours
