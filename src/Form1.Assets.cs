@@ -953,7 +953,6 @@ namespace FARM
             SpreadsheetGear.IWorksheet ActiveInputWorksheet = null;
             SpreadsheetGear.IWorksheet VirtualInputWorksheet = null;
 
-
             InputWS.GetLock();
             VirtualInputWS.GetLock();
             try
