@@ -191,9 +191,8 @@ namespace SpreadsheetGear.Windows.Forms
                 value = number;
             }
             shown.Cells[e.RowIndex, e.ColumnIndex].Value = value;
-            // The program reacts to edits through the view's MouseUp/KeyUp; raise them now, before whatever took the focus runs.
+            // The program reacts to edits through the view's MouseUp or KeyUp; an edit is one user action, so raise one now, before whatever took the focus runs.
             OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
-            OnKeyUp(new KeyEventArgs(Keys.Enter));
         }
 
         private void GridRowPostPaint(object sender, DataGridViewRowPostPaintEventArgs e)
