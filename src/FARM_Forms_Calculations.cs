@@ -349,7 +349,7 @@ namespace FARM
         //************************************************************
         private void ManageTabs()
         {
-            ShowActiveTabs(1);
+            ShowActiveTabs((int) EnumarationCulture.ctMussels);
         }
 
         //************************************************************

@@ -492,27 +492,27 @@ namespace FARM
             if (sender == SaveShellfishResults)
             {
                 saveOutputsDialog.FileName = FARMSaveShellfishOutputs + ".xlsx";
-                ACode = 1;
+                ACode = (int) EnumarationCulture.ctMussels;
             }
             else if (sender == SaveFinfishResults)
             {
                 saveOutputsDialog.FileName = FARMSaveFinfishOutputs + ".xlsx";
-                ACode = 2;
+                ACode = (int) EnumarationCulture.ctTilapia;
             }
             else if (sender == SaveShrimpResults)
             {
                 saveOutputsDialog.FileName = FARMSaveShrimpOutputs + ".xlsx";
-                ACode = 4;
+                ACode = (int) EnumarationCulture.ctShrimp;
             }
             else if (sender == SaveSeaweedResults)
             {
                 saveOutputsDialog.FileName = FARMSaveSeaweedOutputs + ".xlsx";
-                ACode = 8;
+                ACode = (int) EnumarationCulture.ctGracilariaBlack;
             }
             else if (sender == SaveDepositFeederResults)
             {
                 saveOutputsDialog.FileName = FARMSaveDepositFeederOutputs + ".xlsx";
-                ACode = 16;
+                ACode = (int) EnumarationCulture.ctDepositFeeder;
             }
 
             if (saveOutputsDialog.ShowDialog() == DialogResult.OK)
@@ -526,11 +526,11 @@ namespace FARM
             WorkbookView wv = null;
             switch (ACultureCode)
             {
-                case 1: wv = ShellfishOutputWS; break;
-                case 2: wv = FinfishOutputWS; break;
-                case 4: wv = ShrimpOutputWS; break;
-                case 8: wv = SeaweedOutputWS; break;
-                case 16: wv = DepositFeederOutputWS; break;
+                case (int) EnumarationCulture.ctMussels: wv = ShellfishOutputWS; break;
+                case (int) EnumarationCulture.ctTilapia: wv = FinfishOutputWS; break;
+                case (int) EnumarationCulture.ctShrimp: wv = ShrimpOutputWS; break;
+                case (int) EnumarationCulture.ctGracilariaBlack: wv = SeaweedOutputWS; break;
+                case (int) EnumarationCulture.ctDepositFeeder: wv = DepositFeederOutputWS; break;
             }
 
             wv.GetLock();
@@ -669,7 +669,7 @@ namespace FARM
             {
                 PanelShellfish.Visible = true;
                 ShowShellfishInterfaceElements(true);
-                ShowActiveTabs(1);
+                ShowActiveTabs((int) EnumarationCulture.ctMussels);
                 TabSwitchShellfish.Text = ShellfishButton + " " + SpeciesLiveButton;
                 TabSwitchShellfish.ImageIndex = 2;
                 CopyVirtualToInputWS(2);
@@ -677,7 +677,7 @@ namespace FARM
             if (FinfishModelState == 2)
             {
                 PanelFinfish.Visible = true;
-                ShowActiveTabs(2);
+                ShowActiveTabs((int) EnumarationCulture.ctTilapia);
                 TabSwitchFinfish.Text = FinfishButton + " " + SpeciesLiveButton;
                 TabSwitchFinfish.ImageIndex = 2;
                 CopyVirtualToInputWS(3);
@@ -685,7 +685,7 @@ namespace FARM
             if (ShrimpModelState == 2)
             {
                 PanelShrimp.Visible = true;
-                ShowActiveTabs(4);
+                ShowActiveTabs((int) EnumarationCulture.ctShrimp);
                 TabSwitchShrimp.Text = ShrimpButton + " " + SpeciesLiveButton;
                 TabSwitchShrimp.ImageIndex = 2;
                 CopyVirtualToInputWS(1);
@@ -693,7 +693,7 @@ namespace FARM
             if (SeaweedModelState == 2)
             {
                 PanelSeaweed.Visible = true;
-                ShowActiveTabs(8);
+                ShowActiveTabs((int) EnumarationCulture.ctGracilariaBlack);
                 TabSwitchSeaweed.Text = SeaweedButton + " " + SpeciesLiveButton;
                 TabSwitchSeaweed.ImageIndex = 2;
                 CopyVirtualToInputWS(4);
@@ -701,7 +701,7 @@ namespace FARM
             if (DepositFeederModelState == 2)
             {
                 PanelDepositFeeder.Visible = true;
-                ShowActiveTabs(16);
+                ShowActiveTabs((int) EnumarationCulture.ctDepositFeeder);
                 TabSwitchDepositFeeder.Text = DepositFeederButton + " " + SpeciesLiveButton;
                 TabSwitchDepositFeeder.ImageIndex = 2;
                 CopyVirtualToInputWS(5);
@@ -716,7 +716,7 @@ namespace FARM
                 {
                     PanelShellfish.Visible = true;
                     ShowShellfishInterfaceElements(true);
-                    ShowActiveTabs(1);
+                    ShowActiveTabs((int) EnumarationCulture.ctMussels);
                     TabSwitchShellfish.Text = ShellfishButton + " " + SpeciesLiveButton;
                     TabSwitchShellfish.ImageIndex = 2;
                     break;
@@ -747,7 +747,7 @@ namespace FARM
                 {
                     PanelFinfish.Visible = true;
                     ShowShellfishInterfaceElements(false);
-                    ShowActiveTabs(2);
+                    ShowActiveTabs((int) EnumarationCulture.ctTilapia);
                     TabSwitchFinfish.Text = FinfishButton + " " + SpeciesLiveButton;
                     TabSwitchFinfish.ImageIndex = 2;
 
@@ -783,7 +783,7 @@ namespace FARM
                 {
                     PanelShrimp.Visible = true;
                     ShowShellfishInterfaceElements(false);
-                    ShowActiveTabs(4);
+                    ShowActiveTabs((int) EnumarationCulture.ctShrimp);
                     TabSwitchShrimp.Text = ShrimpButton + " " + SpeciesLiveButton;
                     TabSwitchShrimp.ImageIndex = 2;
                     break;
@@ -812,7 +812,7 @@ namespace FARM
                 {
                     PanelSeaweed.Visible = true;
                     ShowShellfishInterfaceElements(true);
-                    ShowActiveTabs(8);
+                    ShowActiveTabs((int) EnumarationCulture.ctGracilariaBlack);
                     TabSwitchSeaweed.Text = SeaweedButton + " " + SpeciesLiveButton;
                     TabSwitchSeaweed.ImageIndex = 2;
                     break;
@@ -843,7 +843,7 @@ namespace FARM
                 {
                     PanelDepositFeeder.Visible = true;
                     ShowShellfishInterfaceElements(false);
-                    ShowActiveTabs(16);
+                    ShowActiveTabs((int) EnumarationCulture.ctDepositFeeder);
                     TabSwitchDepositFeeder.Text = DepositFeederButton + " " + SpeciesLiveButton;
                     TabSwitchDepositFeeder.ImageIndex = 2;
                     break;
