@@ -68,7 +68,7 @@ namespace FARM {
             this.OffshoreShrimpMBScreen.Visible = true;
             this.SeaweedMBNitrogenScreen.Visible = true;
             this.DepositFeederMassBalanceScreen.Visible = true;
-            this.ShowTabSwitches(11);
+            this.ShowTabSwitches((int) (EnumarationCulture.ctMussels | EnumarationCulture.ctTilapia | EnumarationCulture.ctGracilariaBlack));
             // Build the CLI-FARM Splash Screen
             this.PanelSplashScreen.Visible = false;
             this.SplashScreen.Visible = false;
@@ -89,31 +89,31 @@ namespace FARM {
             if ((ASwitchCode == 0)) {
                 return;
             }
-            if ((ASwitchCode & 1) == 1) {
+            if ((ASwitchCode & (int) EnumarationCulture.ctMussels) != 0) {
                 this.TabSwitchShellfish.SetBounds((((tSwitchWidth + tSwitchGap) 
                                 * tVisibleSwitches) + tSOffsetX), 12, tSwitchWidth, 23);
                 this.TabSwitchShellfish.Visible = true;
                 tVisibleSwitches = (tVisibleSwitches + 1);
             }
-            if ((ASwitchCode & 2) == 2) {
+            if ((ASwitchCode & (int) EnumarationCulture.ctTilapia) != 0) {
                 this.TabSwitchFinfish.SetBounds((((tSwitchWidth + tSwitchGap) 
                                 * tVisibleSwitches) + tSOffsetX), 12, tSwitchWidth, 23);
                 this.TabSwitchFinfish.Visible = true;
                 tVisibleSwitches = (tVisibleSwitches + 1);
             }
-            if ((ASwitchCode & 4) == 4) {
+            if ((ASwitchCode & (int) EnumarationCulture.ctShrimp) != 0) {
                 this.TabSwitchShrimp.SetBounds((((tSwitchWidth + tSwitchGap) 
                                 * tVisibleSwitches) + tSOffsetX), 12, tSwitchWidth, 23);
                 this.TabSwitchShrimp.Visible = true;
                 tVisibleSwitches = (tVisibleSwitches + 1);
             }
-            if ((ASwitchCode & 8) == 8) {
+            if ((ASwitchCode & (int) EnumarationCulture.ctGracilariaBlack) != 0) {
                 this.TabSwitchSeaweed.SetBounds((((tSwitchWidth + tSwitchGap) 
                                 * tVisibleSwitches) + tSOffsetX), 12, tSwitchWidth, 23);
                 this.TabSwitchSeaweed.Visible = true;
                 tVisibleSwitches = (tVisibleSwitches + 1);
             }
-            if ((ASwitchCode & 16) == 16) {
+            if ((ASwitchCode & (int) EnumarationCulture.ctDepositFeeder) != 0) {
                 this.TabSwitchDepositFeeder.SetBounds((((tSwitchWidth + tSwitchGap) 
                                 * tVisibleSwitches) + tSOffsetX), 12, tSwitchWidth, 23);
                 this.TabSwitchDepositFeeder.Visible = true;
