@@ -1124,7 +1124,6 @@ namespace FARM
             FarmVolume = FarmWidth * FarmLength * (FarmDepth - 1.5);
             FarmSurfaceArea = FarmWidth * FarmLength;
             BoxVolume = FarmWidth * FarmLength * (FarmDepth - 1.5) / NumberOfBoxes;
-            FarmSurfaceArea = FarmWidth * FarmLength;
             LatNorth = true;
             LongEast = true;
             Latitude = 0;
