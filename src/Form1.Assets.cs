@@ -493,7 +493,7 @@ namespace FARM
             {
                 tmpTPeriod = tmpTPeriod * 2;
             }
-            result = tmpSpringNeapDiff * Math.Sin(ATime * 2 * Math.PI / tmpTPeriod) * 24 * 60 * 60;
+            result = tmpSpringNeapDiff * Math.Sin(ATime * 2 * Math.PI / tmpTPeriod) * HoursPerDay * 60 * 60;
             if ((result < 0) & TwoWayTide == false)
             {
                 result = result * -1;
