@@ -15,10 +15,10 @@ static class Module1
 		return 0;
 	}
 
-	// user32's GetAsyncKeyState, for the keys FARM asks about (Ctrl 17, Alt 18): bit 0x8000 while the key is down
+	// user32's GetAsyncKeyState, for the keys FARM asks about (Ctrl and Alt): bit 0x8000 while the key is down
 	internal static short GetAsyncKeyState(int vKey)
 	{
-		Keys modifier = (vKey == 17) ? Keys.Control : (vKey == 18) ? Keys.Alt : Keys.None;
+		Keys modifier = (vKey == (int)Keys.ControlKey) ? Keys.Control : (vKey == (int)Keys.Menu) ? Keys.Alt : Keys.None;
 		return (modifier != Keys.None && (Control.ModifierKeys & modifier) == modifier) ? unchecked((short)0x8000) : (short)0;
 	}
 
