@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using SpreadsheetGear;
-using Microsoft.VisualC;
 using System.Diagnostics;
 
 
